@@ -1,8 +1,6 @@
 using System;
 using System.Windows.Forms;
 using display_viewer.display;
-using display_viewer.dll;
-using display_viewer.common.protocolbase;
 
 namespace display_viewer.com
 {

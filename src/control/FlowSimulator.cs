@@ -1,4 +1,3 @@
-using display_viewer.logic;
 
 namespace display_viewer.control
 {

@@ -13,6 +13,19 @@ namespace display_viewer.control
 	{
         public delegate void SimulationRunningDelegate(bool isRunning);
 
+        /// <summary>
+        /// The pump indexes 0-5 that frmPit takes for pumps 1-6.
+        /// </summary>
+        public class PumpType
+        {
+            public const int Pump1 = 0;
+            public const int Pump2 = 1;
+            public const int Pump3 = 2;
+            public const int Pump4 = 3;
+            public const int Pump5 = 4;
+            public const int Pump6 = 5;
+        }
+
         public event SimulationRunningDelegate SimulationRunningChanged;
 
         ///**********************************************************************
@@ -461,17 +474,17 @@ namespace display_viewer.control
 
             if (pumpIndex < 2)
             {
-                // Pumps 1 and 2 are looked up by offset from Pump1Motor, so Pump1Motor and
-                // Pump2Motor must stay next to each other in AiFunction.
-                AiFunction func = AiFunction.Pump1Motor + pumpIndex;
+                // Pumps 1 and 2 are looked up by offset from MotorCurrentPump1, so MotorCurrentPump1 and
+                // MotorCurrentPump2 must stay next to each other in AiFunction.
+                AiFunction func = AiFunction.MotorCurrentPump1 + pumpIndex;
                 ai = mIoSimulator.GetAI(func);
             }
             else // Pump 3-6 spans over two physical analog input modules
             {
-                // Pumps 3 to 6 are looked up from Pump1MotorExt, so pump index 2 maps to
-                // Pump1MotorExt itself and index 5 to Pump1MotorExt + 3; the Ext functions must
+                // Pumps 3 to 6 are looked up from MotorCurrentPump3, so pump index 2 maps to
+                // MotorCurrentPump3 itself and index 5 to MotorCurrentPump3 + 3; the Ext functions must
                 // stay consecutive in that order.
-                AiFunction func = AiFunction.Pump1MotorExt + pumpIndex - 2; // "-2" to ensure that e.g. P3 MEX is not selected, because adding 2 to it will result in P5 MEX
+                AiFunction func = AiFunction.MotorCurrentPump3 + pumpIndex - 2; // "-2" to ensure that e.g. P3 MEX is not selected, because adding 2 to it will result in P5 MEX
                 ai = mIoSimulator.GetAI(func);
             }
             if (ai != -1 && !mIoSimulator.IsAiLocked(ai))
@@ -484,12 +497,12 @@ namespace display_viewer.control
 
         private void SetPowerOfPump(int pumpIndex)
         {
-            int ai = mIoSimulator.GetAI(AiFunction.Pump1Power + pumpIndex);
+            int ai = mIoSimulator.GetAI(AiFunction.PowerPump1 + pumpIndex);
 
             if (ai != -1 && !mIoSimulator.IsAiLocked(ai))
             {
                 float power = mFlowSimulator.GetPumpPower(pumpIndex);
-                // Power goes to the analog input picked by offset from Pump1Power, so the six
+                // Power goes to the analog input picked by offset from PowerPump1, so the six
                 // power functions must stay consecutive in AiFunction.
                 mIoSimulator.SetAiValueInInternalUnit(ai, power);
             }

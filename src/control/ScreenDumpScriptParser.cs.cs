@@ -51,10 +51,10 @@ namespace display_viewer.control
 				try
 				{
 					mLanguageId = languageId;
-					// Everything up to and including the last backslash is kept, so mBaseFolder
-					// ends in "\\" and relative paths can be appended directly. A name with no
-					// backslash gives LastIndexOf -1, so the base folder becomes empty.
-					mBaseFolder = filename.Substring(0, filename.LastIndexOf("\\")+1);
+					// Everything up to and including the last directory separator ("\\" on Windows)
+					// is kept, so relative paths can be appended directly. A name with no
+					// separator gives LastIndexOf -1, so the base folder becomes empty.
+					mBaseFolder = filename.Substring(0, filename.LastIndexOf(Path.DirectorySeparatorChar)+1);
 					// The language is set before any line runs, so a line's "<DATE+LANG>" text and
 					// the first screens use the chosen language.
 					display_viewer.com.PCMRDLL.SetLanguage(mLanguageId);
@@ -148,7 +148,7 @@ namespace display_viewer.control
 			}
 
 		
-			DirectoryInfo dir = new DirectoryInfo(destination.Substring(0, destination.LastIndexOf("\\")));
+			DirectoryInfo dir = new DirectoryInfo(destination.Substring(0, destination.LastIndexOf(Path.DirectorySeparatorChar)));
 
 			if (!dir.Exists && noScreenDumpSave == false)
 			{
@@ -228,7 +228,7 @@ namespace display_viewer.control
 
 				if (mGenerateDisplayStringRelationsfile)
 				{
-					string schematicsFilename = destination.Substring(destination.LastIndexOf("\\") + 1);
+					string schematicsFilename = destination.Substring(destination.LastIndexOf(Path.DirectorySeparatorChar) + 1);
 					string relationsFilePath = mBaseFolder + mRelationsExportFileName;
 					// firstLine is passed with the first screen line, which the export receives
 					// before later lines append to the same CSV.

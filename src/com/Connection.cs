@@ -1,0 +1,87 @@
+using System;
+using System.Collections;
+using System.Net.Sockets;
+
+namespace display_viewer.com
+{
+    /// <summary>
+    /// One accepted TCP client with a protocol instance of its own. The protocol queues the
+    /// bytes for the client through BufferData, and SendBufferedData sends them.
+    /// </summary>
+    public class Connection
+    {
+        public enum Protocol
+        {
+            Raw,
+            Gp2p
+        }
+
+        #region Fields
+
+        private Socket mSocket;
+        private IProtocol mProtocol;
+        private Queue mTxBuf = new Queue();
+        private byte[] mRxBuf;
+
+        #endregion
+
+        #region Constructor
+
+        public Connection(Socket socket, Protocol protocol)
+        {
+            mSocket = socket;
+            mSocket.Blocking = false;
+            mProtocol = (protocol == Protocol.Gp2p) ? (IProtocol)new Gp2pProtocol() : new RawProtocol();
+            mRxBuf = new byte[mSocket.ReceiveBufferSize];
+        }
+
+        #endregion
+
+        #region Public methods
+
+        public void BufferData(byte[] data)
+        {
+            mTxBuf.Enqueue(data);
+        }
+
+        /// <summary>
+        /// Passes what the client sent to the protocol, asks it for the controller's answer and
+        /// sends what was buffered. Returns false when the client has closed.
+        /// </summary>
+        public bool Service()
+        {
+            try
+            {
+                if (mSocket.Poll(0, SelectMode.SelectRead))
+                {
+                    int count = mSocket.Receive(mRxBuf);
+                    if (count == 0)
+                    {
+                        return false;
+                    }
+                    byte[] data = new byte[count];
+                    Array.Copy(mRxBuf, data, count);
+                    mProtocol.HandleDataFromSocket(data, count);
+                }
+                mProtocol.HandleDataFromCu(this);
+                while (mTxBuf.Count > 0)
+                {
+                    byte[] data = (byte[])mTxBuf.Dequeue();
+                    mSocket.Send(data);
+                }
+                return true;
+            }
+            catch (SocketException)
+            {
+                return false;
+            }
+        }
+
+        public void Close()
+        {
+            mSocket.Close();
+        }
+
+        #endregion
+    }
+}

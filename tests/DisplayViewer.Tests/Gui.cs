@@ -1,0 +1,77 @@
+using System;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using display_viewer.com;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace display_viewer.tests
+{
+    /// <summary>
+    /// One GUI thread for all tests, as the program has one: forms are made and driven on it, and
+    /// the tests wait on their own thread for what the program does in the background.
+    /// </summary>
+    public static class Gui
+    {
+        private static Form mHost;
+
+        static Gui()
+        {
+            Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
+            ManualResetEvent ready = new ManualResetEvent(false);
+            Form host = new Form();
+            Thread thread = new Thread(delegate()
+            {
+                host.ShowInTaskbar = false;
+                host.Load += delegate { ready.Set(); };
+                Application.Run(host);
+            });
+            thread.IsBackground = true;
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            ready.WaitOne();
+            mHost = host;
+        }
+
+        public static void Run(MethodInvoker action)
+        {
+            mHost.Invoke(action);
+        }
+
+        public static T Run<T>(Func<T> func)
+        {
+            return (T)mHost.Invoke(func);
+        }
+
+        /// <summary> Starts the controller as the forms do, once for all tests</summary>
+        public static void StartController()
+        {
+            Run(delegate { PCMRDLL.StartViewer(mHost.Handle); });
+            WaitFor(delegate { return PCMRDLL.IsControllerInitialized(); });
+        }
+
+        public static void WaitFor(Func<bool> condition, int timeoutInMs = 10000)
+        {
+            DateTime end = DateTime.Now.AddMilliseconds(timeoutInMs);
+            while (!condition())
+            {
+                Assert.True(DateTime.Now < end, "Timed out waiting.");
+                Thread.Sleep(50);
+            }
+        }
+
+        /// <summary> Calls a private member as the form's own events do</summary>
+        public static object Call(object target, string method, params object[] args)
+        {
+            MethodInfo mi = target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public);
+            return mi.Invoke(target, args);
+        }
+
+        public static T Field<T>(object target, string name)
+        {
+            return (T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(target);
+        }
+    }
+}
