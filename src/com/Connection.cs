@@ -22,6 +22,8 @@ namespace display_viewer.com
         private IProtocol mProtocol;
         private Queue mTxBuf = new Queue();
         private byte[] mRxBuf;
+        // A request is answered once: the protocol is asked for the answer until it buffers one.
+        private bool mAnswerPending = false;
 
         #endregion
 
@@ -41,6 +43,7 @@ namespace display_viewer.com
 
         public void BufferData(byte[] data)
         {
+            mAnswerPending = false;
             mTxBuf.Enqueue(data);
         }
 
@@ -62,8 +65,12 @@ namespace display_viewer.com
                     byte[] data = new byte[count];
                     Array.Copy(mRxBuf, data, count);
                     mProtocol.HandleDataFromSocket(data, count);
+                    mAnswerPending = true;
                 }
-                mProtocol.HandleDataFromCu(this);
+                if (mAnswerPending)
+                {
+                    mProtocol.HandleDataFromCu(this);
+                }
                 while (mTxBuf.Count > 0)
                 {
                     byte[] data = (byte[])mTxBuf.Dequeue();

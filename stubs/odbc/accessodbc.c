@@ -21,6 +21,20 @@ SQLITE_EXTENSION_INIT1
 typedef SQLRETURN (*driver_connect_t)(SQLHDBC, SQLHWND, SQLCHAR *, SQLSMALLINT, SQLCHAR *, SQLSMALLINT,
                                       SQLSMALLINT *, SQLUSMALLINT);
 
+static void str_function(sqlite3_context *context, int argc, sqlite3_value **argv)
+{
+    char text[64];
+    (void)argc;
+    if (sqlite3_value_type(argv[0]) == SQLITE_NULL)
+    {
+        sqlite3_result_null(context);
+        return;
+    }
+    double value = sqlite3_value_double(argv[0]);
+    snprintf(text, sizeof(text), "%s%.15g", value < 0 ? "" : " ", value);
+    sqlite3_result_text(context, text, -1, SQLITE_TRANSIENT);
+}
+
 SQLRETURN SQL_API SQLDriverConnect(SQLHDBC dbc, SQLHWND window, SQLCHAR *in, SQLSMALLINT in_length,
                                    SQLCHAR *out, SQLSMALLINT out_max, SQLSMALLINT *out_length,
                                    SQLUSMALLINT completion)
@@ -40,27 +54,14 @@ SQLRETURN SQL_API SQLDriverConnect(SQLHDBC dbc, SQLHWND window, SQLCHAR *in, SQL
     {
         snprintf(connect, sizeof(connect), "%s", text);
     }
-    if (dladdr((void *)SQLDriverConnect, &self) != 0 && self.dli_fname != NULL)
+    /* A static function's address names this library, not the driver manager's SQLDriverConnect. */
+    if (dladdr((void *)str_function, &self) != 0 && self.dli_fname != NULL)
     {
         n = strlen(connect);
         snprintf(connect + n, sizeof(connect) - n, ";LoadExt=%s", self.dli_fname);
     }
     driver_connect_t next = (driver_connect_t)dlsym(RTLD_NEXT, "SQLDriverConnect");
     return next(dbc, window, (SQLCHAR *)connect, SQL_NTS, out, out_max, out_length, completion);
-}
-
-static void str_function(sqlite3_context *context, int argc, sqlite3_value **argv)
-{
-    char text[64];
-    (void)argc;
-    if (sqlite3_value_type(argv[0]) == SQLITE_NULL)
-    {
-        sqlite3_result_null(context);
-        return;
-    }
-    double value = sqlite3_value_double(argv[0]);
-    snprintf(text, sizeof(text), "%s%.15g", value < 0 ? "" : " ", value);
-    sqlite3_result_text(context, text, -1, SQLITE_TRANSIENT);
 }
 
 int sqlite3_extension_init(sqlite3 *db, char **error, const sqlite3_api_routines *api)

@@ -19,6 +19,14 @@ namespace display_viewer.tests
 
         static Gui()
         {
+            // The program's own domain has its folder with a trailing separator, and the code
+            // appends file names to it; the test runner's domain has none, so it is added here.
+            PropertyInfo setup = typeof(AppDomain).GetProperty("SetupInformationNoCopy", BindingFlags.Instance | BindingFlags.NonPublic);
+            string folder = AppDomain.CurrentDomain.BaseDirectory;
+            if (setup != null && !folder.EndsWith("/"))
+            {
+                ((AppDomainSetup)setup.GetValue(AppDomain.CurrentDomain)).ApplicationBase = folder + "/";
+            }
             Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
             ManualResetEvent ready = new ManualResetEvent(false);
             Form host = new Form();
@@ -35,6 +43,12 @@ namespace display_viewer.tests
             mHost = host;
         }
 
+        /// <summary> The program's folder, where the build puts the stand-ins</summary>
+        public static string Folder
+        {
+            get { return AppDomain.CurrentDomain.BaseDirectory; }
+        }
+
         public static void Run(MethodInvoker action)
         {
             mHost.Invoke(action);
@@ -48,6 +62,8 @@ namespace display_viewer.tests
         /// <summary> Starts the controller as the forms do, once for all tests</summary>
         public static void StartController()
         {
+            // As "geni" does at the start: the controller takes GENIbus telegrams too.
+            PCMRDLL.UseGeni = true;
             Run(delegate { PCMRDLL.StartViewer(mHost.Handle); });
             WaitFor(delegate { return PCMRDLL.IsControllerInitialized(); });
         }
@@ -65,8 +81,9 @@ namespace display_viewer.tests
         /// <summary> Calls a private member as the form's own events do</summary>
         public static object Call(object target, string method, params object[] args)
         {
-            MethodInfo mi = target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public);
-            return mi.Invoke(target, args);
+            Type type = (target is Type) ? (Type)target : target.GetType();
+            MethodInfo mi = type.GetMethod(method, BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public);
+            return mi.Invoke(target is Type ? null : target, args);
         }
 
         public static T Field<T>(object target, string name)

@@ -1,0 +1,153 @@
+using System;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using display_viewer.com;
+using Xunit;
+
+namespace display_viewer.tests
+{
+    /// <summary> GENIbus telegrams over TCP to the controller and back</summary>
+    public class GeniTests
+    {
+        public GeniTests()
+        {
+            Gui.StartController();
+        }
+
+        private static int FreePort()
+        {
+            TcpListener l = new TcpListener(IPAddress.Loopback, 0);
+            l.Start();
+            int port = ((IPEndPoint)l.LocalEndpoint).Port;
+            l.Stop();
+            return port;
+        }
+
+        /// <summary> A GENIbus request that sets class 5 item 3 to 7 and reads it back</summary>
+        private static byte[] GeniRequest()
+        {
+            byte[] t = new byte[] { 0x27, 9, 0x20, 0x01, 5, 0x82, 3, 7, 5, 0x01, 3, 0, 0 };
+            ushort crc = (ushort)~GeniCrcUtil.Calc(t, 1, 10);
+            t[11] = (byte)(crc >> 8);
+            t[12] = (byte)crc;
+            return t;
+        }
+
+        private static byte[] Gp2pFrame(byte[] payload, byte dataType, bool badCrc)
+        {
+            byte[] f = new byte[11 + payload.Length];
+            f[0] = 0x1b;
+            f[1] = 0x01;
+            f[3] = (byte)(payload.Length + 7);
+            f[5] = 0x12;
+            f[6] = 0x34;
+            f[8] = dataType;
+            Array.Copy(payload, 0, f, 9, payload.Length);
+            ushort crc = (ushort)~GeniCrcUtil.Calc(f, 4, payload.Length + 5);
+            f[9 + payload.Length] = (byte)(crc >> 8);
+            f[10 + payload.Length] = (byte)(badCrc ? crc ^ 1 : crc);
+            return f;
+        }
+
+        /// <summary> Sends the bytes and returns the answer, or null when none comes</summary>
+        private static byte[] Exchange(GeniListener listener, int port, byte[] request)
+        {
+            // The first Listen starts listening on the ports added, as GeniService's loop does.
+            listener.Listen();
+            using (TcpClient client = new TcpClient())
+            {
+                client.Connect(IPAddress.Loopback, port);
+                client.GetStream().Write(request, 0, request.Length);
+                client.ReceiveTimeout = 100;
+                byte[] buffer = new byte[300];
+                for (int i = 0; i < 30; i++)
+                {
+                    listener.Listen();
+                    try
+                    {
+                        int n = client.GetStream().Read(buffer, 0, buffer.Length);
+                        byte[] answer = new byte[n];
+                        Array.Copy(buffer, answer, n);
+                        return answer;
+                    }
+                    catch (System.IO.IOException)
+                    {
+                    }
+                }
+                return null;
+            }
+        }
+
+        [Fact]
+        public void RawTelegramIsAnsweredByTheController()
+        {
+            GeniListener listener = new GeniListener();
+            int port = FreePort();
+            listener.AddPort(port);
+            listener.Protocol = Connection.Protocol.Raw;
+            try
+            {
+                byte[] answer = Exchange(listener, port, GeniRequest());
+                // Reply start byte, addresses swapped, the set value read back, a valid inverted CRC.
+                Assert.Equal(new byte[] { 0x24, 7, 0x01, 0x20, 5, 0, 5, 1, 7 }, Sub(answer, 0, 9));
+                ushort crc = (ushort)~GeniCrcUtil.Calc(answer, 1, 8);
+                Assert.Equal(new byte[] { (byte)(crc >> 8), (byte)crc }, Sub(answer, 9, 2));
+            }
+            finally
+            {
+                listener.Close();
+            }
+        }
+
+        [Fact]
+        public void Gp2pFrameIsAnsweredInTheSameFraming()
+        {
+            GeniListener listener = new GeniListener();
+            int port = FreePort();
+            listener.AddPort(port);
+            listener.Protocol = Connection.Protocol.Gp2p;
+            try
+            {
+                byte[] answer = Exchange(listener, port, Gp2pFrame(GeniRequest(), 0, false));
+                // ESC SOH, length 11 + 7, flags, the request's transaction id, no error, type 0.
+                Assert.Equal(new byte[] { 0x1b, 0x01, 0, 18, 0x01, 0x12, 0x34, 0, 0, 0x24 }, Sub(answer, 0, 10));
+                Assert.Equal(22, answer.Length);
+
+                byte[] echo = Exchange(listener, port, Gp2pFrame(new byte[0], 0xff, false));
+                Assert.Equal(new byte[] { 0x1b, 0x01, 0, 7, 0x01, 0x12, 0x34, 0, 0xff }, Sub(echo, 0, 9));
+                Assert.Equal(11, echo.Length);
+            }
+            finally
+            {
+                listener.Close();
+            }
+        }
+
+        [Fact]
+        public void Gp2pFrameWithWrongCrcOrDataTypeGetsNoAnswer()
+        {
+            GeniListener listener = new GeniListener();
+            int port = FreePort();
+            listener.AddPort(port);
+            listener.Protocol = Connection.Protocol.Gp2p;
+            try
+            {
+                Assert.Null(Exchange(listener, port, Gp2pFrame(GeniRequest(), 0, true)));
+                Assert.Null(Exchange(listener, port, Gp2pFrame(new byte[0], 5, false)));
+            }
+            finally
+            {
+                listener.Close();
+            }
+        }
+
+        private static byte[] Sub(byte[] data, int start, int count)
+        {
+            Assert.NotNull(data);
+            byte[] part = new byte[count];
+            Array.Copy(data, start, part, 0, count);
+            return part;
+        }
+    }
+}
