@@ -131,7 +131,7 @@ namespace display_viewer.control
                 case Settings.FlowPump4:
                 case Settings.FlowPump5:
                 case Settings.FlowPump6:
-                    level = decimal.Parse(value);
+                    level = decimal.Parse(value.Replace(',', '.'), System.Globalization.NumberFormatInfo.InvariantInfo);
                     break;
                 case Settings.OoaPump1:
                 case Settings.OoaPump2:

@@ -58,9 +58,9 @@ namespace display_viewer.control
 
             if (valueAndUnit.Length == 2 && !UseSiUnits)
             {
-                // decimal.Parse uses the current culture and throws on text that is not a number,
-                // so a value like "1,5" depends on the locale.
-                decimal val = decimal.Parse(valueAndUnit[0]);
+                // A comma or a dot is the decimal separator ("1,5" as PitCtrl passes AI values);
+                // text that is not a number throws.
+                decimal val = decimal.Parse(valueAndUnit[0].Replace(',', '.'), System.Globalization.NumberFormatInfo.InvariantInfo);
                 string unit = valueAndUnit[1];
 
                 if (unit.Equals("m³/h"))

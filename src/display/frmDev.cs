@@ -1407,7 +1407,7 @@ namespace display_viewer.display
                     tbVal.Text = tbVal.Text.Replace(".", ",");
                     // If either text does not parse, the exception is logged and this row is left
                     // as it is. Only rows 1 to 4 have increment boxes.
-                    tbVal.Text = (Convert.ToDouble(tbVal.Text) + Convert.ToDouble(tbInc.Text)).ToString();
+                    tbVal.Text = (Convert.ToDouble(tbVal.Text.Replace(",", "."), System.Globalization.NumberFormatInfo.InvariantInfo) + Convert.ToDouble(tbInc.Text.Replace(",", "."), System.Globalization.NumberFormatInfo.InvariantInfo)).ToString(System.Globalization.NumberFormatInfo.InvariantInfo);
                     tbVal.Text = tbVal.Text.Replace(",", ".");
                     btn.PerformClick();
                 }

@@ -34,5 +34,180 @@ namespace display_viewer.tests
             Assert.Equal(2, PCMRDLL.GetLanguage());
             Assert.Contains("4.2.1;2;Level control;13", File.ReadAllText(csv));
         }
+    
+        private static frmDev mDev;
+
+        /// <summary> The developer tool, made once as the toolbox makes it; never closed here,
+        /// because closing it stops the controller</summary>
+        private static frmDev Dev()
+        {
+            if (mDev == null)
+            {
+                mDev = Gui.Run(delegate { frmDev dev = new frmDev(); dev.Show(); return dev; });
+            }
+            return mDev;
+        }
+
+        private static string Message()
+        {
+            IntPtr msg = IntPtr.Zero;
+            Gui.WaitFor(delegate { return (msg = PCMRDLL.GetMessageFromCu361()) != IntPtr.Zero; });
+            string text = Marshal.PtrToStringAnsi(msg);
+            Marshal.FreeBSTR(msg);
+            return text;
+        }
+
+        [Fact]
+        public void DeveloperToolSetsPollsAndIncrementsSubjects()
+        {
+            frmDev dev = Dev();
+            string[] values = Gui.Run(delegate
+            {
+                Gui.Field<TextBox>(dev, "tbSubjectId1").Text = "350";
+                Gui.Field<TextBox>(dev, "tbSubjectValue1").Text = "1.75";
+                Gui.Call(dev, "btnSetSubjectValue_Click", null, EventArgs.Empty);
+                Gui.Field<TextBox>(dev, "tbSubjectValue1").Text = "";
+                Gui.Field<TextBox>(dev, "tbSubjectId2").Text = "253";
+                Gui.Field<CheckBox>(dev, "cbPoll1").Checked = true;
+                Gui.Field<CheckBox>(dev, "cbPoll2").Checked = true;
+                Gui.Call(dev, "btnPollNow_Click", null, EventArgs.Empty);
+                string polled = Gui.Field<TextBox>(dev, "tbSubjectValue1").Text;
+                string text = Gui.Field<TextBox>(dev, "tbSubjectValue2").Text;
+                Gui.Field<TextBox>(dev, "tbInc1").Text = "0.5";
+                return new string[] { polled, text };
+            });
+            Assert.Equal("1.75", values[0]);
+            Assert.Equal("CU 361 stand-in V01.00", values[1]);
+            Gui.Call(dev, "IncThread", new object[] { null });
+            Assert.Equal(2.25f, PCMRDLL.GetSubjectValueAsFloat(350));
+            Gui.Run(delegate { Gui.Field<TextBox>(dev, "tbInc1").Text = ""; });
+        }
+
+        [Fact]
+        public void SubjectQualityNotAvailableHidesTheValue()
+        {
+            frmDev dev = Dev();
+            Gui.Run(delegate
+            {
+                Gui.Field<TextBox>(dev, "tbQSubjectId").Text = "4108";
+                Gui.Field<RadioButton>(dev, "rbNotAvailable").Checked = true;
+                Gui.Call(dev, "btnSetSubjectQuality_Click", null, EventArgs.Empty);
+            });
+            Assert.Equal(-1f, PCMRDLL.GetSubjectValueAsFloat(4108));
+            Gui.Run(delegate
+            {
+                Gui.Field<RadioButton>(dev, "rbAvailable").Checked = true;
+                Gui.Call(dev, "btnSetSubjectQuality_Click", null, EventArgs.Empty);
+            });
+            Assert.NotEqual(-1f, PCMRDLL.GetSubjectValueAsFloat(4108));
+        }
+
+        [Fact]
+        public void DeveloperToolDumpsDisplays()
+        {
+            frmDev dev = Dev();
+            File.Delete(Gui.Folder + "0000.bmp");
+            File.Delete(Gui.Folder + "4.2.1.bmp");
+            Gui.Run(delegate
+            {
+                Gui.Call(dev, "btnScreenDump_Click", null, EventArgs.Empty);
+                Gui.Call(dev, "btnDumpDev_Click", null, EventArgs.Empty);
+            });
+            Assert.True(File.Exists(Gui.Folder + "0000.bmp"));
+            Assert.True(File.Exists(Gui.Folder + "4.2.1.bmp"));
+        }
+
+        [Fact]
+        public void FlashConfigurationIsSavedAndLoadedBack()
+        {
+            frmDev dev = Dev();
+            string folder = Path.Combine(Gui.Folder, "flash");
+            Directory.CreateDirectory(folder);
+            PCMRDLL.SetSubjectValue(351, Encoding.UTF8.GetBytes("0.6"));
+            PCMRDLL.SaveFlashFilesToFolder(folder + "\\");
+            Assert.Contains("success", Message());
+            PCMRDLL.SetSubjectValue(351, Encoding.UTF8.GetBytes("0.9"));
+            Gui.Run(delegate
+            {
+                Gui.Field<TextBox>(dev, "tbConfigFolder").Text = folder;
+                Gui.Call(dev, "btnLoadConfig_Click", null, EventArgs.Empty);
+            });
+            Assert.Contains("success", Message());
+            Assert.Equal(0.6f, PCMRDLL.GetSubjectValueAsFloat(351));
+        }
+
+        [Fact]
+        public void ScreenDumpScriptSavesScreensAndRelations()
+        {
+            string folder = Path.Combine(Gui.Folder, "dumps");
+            if (Directory.Exists(folder))
+            {
+                Directory.Delete(folder, true);
+            }
+            Directory.CreateDirectory(Path.Combine(folder, "config"));
+            PCMRDLL.SaveFlashFilesToFolder(Path.Combine(folder, "config"));
+            Message();
+            string script = Path.Combine(folder, "screendumpscript.txt");
+            File.WriteAllLines(script, new string[]
+            {
+                "# screens of the pit settings",
+                "<DATE+LANG>/pit.bmp;31;config;350;1.2;select;0;key;ok",
+                "@;1;;key;home",
+                "shots/status.bmp;1;;key;down.2;# the rest is a comment;x",
+            });
+            ScreenDumpScriptParser parser = ScreenDumpScriptParser.GetInstance();
+            parser.GenerateCsv = true;
+            parser.ParseScript(script, 2);
+            string dated = DateTime.Now.ToString("dd-MM-yyyy") + " German";
+            Assert.True(File.Exists(Path.Combine(folder, dated, "pit.bmp")));
+            Assert.True(File.Exists(Path.Combine(folder, "shots", "status.bmp")));
+            Assert.Equal(1.2f, PCMRDLL.GetSubjectValueAsFloat(350));
+            string[] relations = File.ReadAllLines(Path.Combine(folder, "DisplayStrings.csv"));
+            // Key OK on display 4.2 opened its first entry, 4.2.1, before the dump.
+            Assert.Equal("Screen;Display;Language;String;Length", relations[0]);
+            Assert.Contains("pit.bmp;4.2.1;2;Level control;13", relations);
+            Assert.Contains("status.bmp;1;2;Status;6", relations);
+            Assert.Contains("Unreferenced Helptext;1;2;Status;6", relations);
+        }
+
+        [Fact]
+        public void Gsm338ConversionWritesANewFile()
+        {
+            frmDev dev = Dev();
+            string input = Path.Combine(Gui.Folder, "sms.txt");
+            File.WriteAllText(input, "\u00c4\u20acx\u00e9", new UTF8Encoding(false));
+            File.Delete(input + ".gsm");
+            Assert.NotEqual(0, PCMRDLL.TestGSM388Conversion(input));
+            Assert.Equal(new byte[] { 0x5b, 0x1b, 0x65, 0x78, 0x05 }, File.ReadAllBytes(input + ".gsm"));
+        }
+
+        [Fact]
+        public void Io111ValuesAreAppliedAndLoadedBack()
+        {
+            string[] loaded = Gui.Run(delegate
+            {
+                Io111Values io = new Io111Values();
+                Form form = new Form();
+                form.Controls.Add(io);
+                Gui.Field<ComboBox>(io, "cbbIoModuleNo").SelectedIndex = 1;
+                string[] boxes = { "tbIo111T", "tbIo111Pt100", "tbIo111Pt1000", "tbIo111Tmb", "tbIo111Tsb", "tbIo111Wio", "tbIo111R", "tbIo111V" };
+                for (int i = 0; i < boxes.Length; i++)
+                {
+                    Gui.Field<TextBox>(io, boxes[i]).Text = (i + 1) + ",5";
+                }
+                Gui.Field<CheckBox>(io, "cbIo111Moisture").Checked = true;
+                Gui.Call(io, "btnApplyIo111Values_Click", null, EventArgs.Empty);
+                // One value with Enter
+                Gui.Field<TextBox>(io, "tbIo111V").Text = "42";
+                Gui.Call(io, "tbIo111Value_KeyPress", Gui.Field<TextBox>(io, "tbIo111V"), new KeyPressEventArgs('\r'));
+                Gui.Field<TextBox>(io, "tbIo111T").Text = "";
+                Gui.Call(io, "btnLoadIo111Values_Click", null, EventArgs.Empty);
+                string[] result = { Gui.Field<TextBox>(io, "tbIo111T").Text, Gui.Field<TextBox>(io, "tbIo111V").Text,
+                                    Gui.Field<CheckBox>(io, "cbIo111Moisture").Checked.ToString() };
+                form.Dispose();
+                return result;
+            });
+            Assert.Equal(new string[] { "1.5", "42", "True" }, loaded);
+        }
     }
 }
