@@ -935,8 +935,10 @@ namespace display_viewer.display
                 subTest.ScriptPath = pathToScript;
                 Form scriptForm = LoadScriptInNewWindow(false, superTest, ref subTest);
 
-                // closeOnExit is true only here; the Run and Restart buttons pass false.
-                subTest.RunScript(0, true);
+                // closeOnExit is true only here; the Run and Restart buttons pass false. The run
+                // starts once the window shows, when the grid that it selects rows in exists.
+                AutomatedTest test = subTest;
+                scriptForm.Shown += delegate { test.RunScript(0, true); };
 
                 // Show results of running the script
                 scriptForm.ShowDialog(superTest.ParentForm);

@@ -68,6 +68,19 @@ namespace display_viewer.tests
             WaitFor(delegate { return PCMRDLL.IsControllerInitialized(); });
         }
 
+        private static display_viewer.display.frmPit mSimulator;
+
+        /// <summary> The simulator, made once and shown as the toolbox does</summary>
+        public static display_viewer.display.frmPit Simulator()
+        {
+            StartController();
+            if (mSimulator == null)
+            {
+                mSimulator = Run(delegate { display_viewer.display.frmPit pit = new display_viewer.display.frmPit(true); pit.Show(); return pit; });
+            }
+            return mSimulator;
+        }
+
         public static void WaitFor(Func<bool> condition, int timeoutInMs = 10000)
         {
             DateTime end = DateTime.Now.AddMilliseconds(timeoutInMs);
