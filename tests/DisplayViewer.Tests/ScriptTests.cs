@@ -64,7 +64,7 @@ namespace display_viewer.tests
                 Append(t, TestManager.Actions.SetIO111Value, 203, "44.5", 0);
                 Append(t, TestManager.Actions.GetIO111Value, 203, "44,5", 10);
                 Append(t, TestManager.Actions.ForceAlarm, 637, "", 0);
-                Append(t, TestManager.Actions.ForceWarning, 992, "", 0);
+                Append(t, TestManager.Actions.ForceWarning, 637, "", 0);
                 Append(t, TestManager.Actions.ReleaseAlarmAndWarning, 637, "", 0);
                 Append(t, TestManager.Actions.Delay, 0, "2", 0);
                 Append(t, TestManager.Actions.LoadFlashConfig, 0, folder, 0);
