@@ -66,6 +66,11 @@ namespace display_viewer.tests
             PCMRDLL.UseGeni = true;
             Run(delegate { PCMRDLL.StartViewer(mHost.Handle); });
             WaitFor(delegate { return PCMRDLL.IsControllerInitialized(); });
+            // A hidden simulator does not poll, so it takes none of the controller's messages.
+            if (mSimulator != null)
+            {
+                Run(delegate { mSimulator.Hide(); });
+            }
         }
 
         private static display_viewer.display.frmPit mSimulator;
@@ -76,8 +81,11 @@ namespace display_viewer.tests
             StartController();
             if (mSimulator == null)
             {
-                mSimulator = Run(delegate { display_viewer.display.frmPit pit = new display_viewer.display.frmPit(true); pit.Show(); return pit; });
+                mSimulator = Run(delegate { return new display_viewer.display.frmPit(true); });
             }
+            Run(delegate { mSimulator.Show(); });
+            // Ready once it has read the controller's inputs, as a user sees it.
+            WaitFor(delegate { return Run(delegate { return mSimulator.DigitalInputs.Rows.Count > 0 && mSimulator.PitVolume > 0; }); });
             return mSimulator;
         }
 
@@ -89,6 +97,26 @@ namespace display_viewer.tests
                 Assert.True(DateTime.Now < end, "Timed out waiting.");
                 Thread.Sleep(50);
             }
+        }
+
+        /// <summary> Waits for a message box, closes it and returns its text</summary>
+        public static string CloseMessageBox()
+        {
+            Form box = null;
+            WaitFor(delegate
+            {
+                foreach (Form form in Run(delegate { Form[] open = new Form[Application.OpenForms.Count]; ((System.Collections.ICollection)Application.OpenForms).CopyTo(open, 0); return open; }))
+                {
+                    if (form.GetType().Name.Equals("MessageBoxForm"))
+                    {
+                        box = form;
+                    }
+                }
+                return box != null;
+            });
+            string text = (string)box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(box);
+            box.Invoke((MethodInvoker)delegate { box.Close(); });
+            return text;
         }
 
         /// <summary> Calls a private member as the form's own events do</summary>

@@ -29,6 +29,7 @@ namespace display_viewer.tests
         public void ScriptOfEveryActionRunsToTheReport()
         {
             frmPit pit = Gui.Simulator();
+            Gui.StartController();
             string folder = Path.Combine(Gui.Folder, "script");
             Directory.CreateDirectory(folder);
             PCMRDLL.SaveFlashFilesToFolder(folder);
