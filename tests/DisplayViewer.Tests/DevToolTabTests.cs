@@ -24,11 +24,14 @@ namespace display_viewer.tests
             return text.Split(';');
         }
 
-        /// <summary> The states of the alarm relays: all alarms, all alarms and warnings</summary>
-        private static string Relays()
+        /// <summary> The controller's answer to the SMS command GetAlarms</summary>
+        private static string ActiveAlarms()
         {
-            string[] dos = Values(PCMRDLL.GetDOValues());
-            return dos[2 * 2] + dos[3 * 2];
+            PCMRDLL.SendSmsToCu361("GetAlarms", "12345678");
+            IntPtr msg = PCMRDLL.GetMessageFromCu361();
+            string text = Marshal.PtrToStringAnsi(msg);
+            Marshal.FreeBSTR(msg);
+            return text;
         }
 
         [Fact]
@@ -61,15 +64,18 @@ namespace display_viewer.tests
                 alarms.SelectedIndex = 1;
                 string chosen = alarms.GetItemText(alarms.SelectedItem);
                 Gui.Call(selector, "btnSimulate_Click", Gui.Field<Button>(selector, "btnAlarm"), EventArgs.Empty);
-                string raised = Relays();
+                string raised = ActiveAlarms();
                 Gui.Call(selector, "btnSimulate_Click", Gui.Field<Button>(selector, "btnWarning"), EventArgs.Empty);
-                string warned = Relays();
+                string warned = ActiveAlarms();
                 Gui.Call(selector, "btnSimulate_Click", Gui.Field<Button>(selector, "btnClear"), EventArgs.Empty);
-                string cleared = Relays();
+                string cleared = ActiveAlarms();
                 form.Dispose();
                 return new string[] { all + "," + pumps, units.Items.Count.ToString(), chosen, raised, warned, cleared };
             });
-            Assert.Equal(new string[] { "3,2", "3", "Pump 2: Overtemperature (PTC, IO 351)", "11", "01", "00" }, seen);
+            Assert.Equal(new string[] { "3,2", "3", "Pump 2: Overtemperature (PTC, IO 351)" }, new string[] { seen[0], seen[1], seen[2] });
+            Assert.Contains(" 1129 alarm.", seen[3]);
+            Assert.Contains(" 1129 warning.", seen[4]);
+            Assert.DoesNotContain(" 1129 ", seen[5]);
         }
 
         [Fact]

@@ -2,7 +2,9 @@ using System;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using System.Runtime.InteropServices;
 using display_viewer.com;
+using display_viewer.control;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -66,11 +68,18 @@ namespace display_viewer.tests
             PCMRDLL.UseGeni = true;
             Run(delegate { PCMRDLL.StartViewer(mHost.Handle); });
             WaitFor(delegate { return PCMRDLL.IsControllerInitialized(); });
-            // A hidden simulator does not poll, so it takes none of the controller's messages.
+            // Outside its own tests the simulator does not poll, so it takes none of the
+            // controller's messages; work it has already started ends first.
             if (mSimulator != null)
             {
-                Run(delegate { mSimulator.Hide(); });
+                SimulatorPoll().Change(Timeout.Infinite, Timeout.Infinite);
+                Thread.Sleep(700);
             }
+        }
+
+        private static System.Threading.Timer SimulatorPoll()
+        {
+            return Field<System.Threading.Timer>(PitCtrl.GetInstance(), "mTimerGet");
         }
 
         private static display_viewer.display.frmPit mSimulator;
@@ -81,12 +90,39 @@ namespace display_viewer.tests
             StartController();
             if (mSimulator == null)
             {
-                mSimulator = Run(delegate { return new display_viewer.display.frmPit(true); });
+                // Shown once and never hidden: Mono can hang in Show while the poll invokes.
+                mSimulator = Run(delegate
+                {
+                    display_viewer.display.frmPit pit = new display_viewer.display.frmPit(true);
+                    SimulatorPoll().Change(Timeout.Infinite, Timeout.Infinite);
+                    pit.Show();
+                    return pit;
+                });
             }
-            Run(delegate { mSimulator.Show(); });
-            // Ready once it has read the controller's inputs, as a user sees it.
-            WaitFor(delegate { return Run(delegate { return mSimulator.DigitalInputs.Rows.Count > 0 && mSimulator.PitVolume > 0; }); });
+            SimulatorPoll().Change(0, 500);
+            // Ready once it has read the controller's inputs anew, as a user sees them.
+            WaitForInputsRead();
             return mSimulator;
+        }
+
+        /// <summary> Waits until the simulator's copy of the inputs is the controller's</summary>
+        public static void WaitForInputsRead()
+        {
+            IOSimulator io = Field<IOSimulator>(PitCtrl.GetInstance(), "mIoSimulator");
+            WaitFor(delegate
+            {
+                IntPtr values = PCMRDLL.GetDIValues();
+                string[] dis = Marshal.PtrToStringAnsi(values).Split(';');
+                Marshal.FreeBSTR(values);
+                for (int i = 0; i < dis.Length / 3; i++)
+                {
+                    if (io.GetDIValue(i).ToString() != dis[3 * i + 1])
+                    {
+                        return false;
+                    }
+                }
+                return mSimulator.PitVolume > 0;
+            });
         }
 
         public static void WaitFor(Func<bool> condition, int timeoutInMs = 10000)

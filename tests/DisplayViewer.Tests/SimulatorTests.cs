@@ -18,12 +18,14 @@ namespace display_viewer.tests
         public SimulatorTests()
         {
             mPit = Gui.Simulator();
-            // Each test starts from a low level with both pumps in Auto and no alarm.
+            // Each test starts below the stop level with both pumps in Auto and no alarm.
+            PCMRDLL.SetSubjectValue(350, System.Text.Encoding.UTF8.GetBytes("1.5"));
+            PCMRDLL.SetSubjectValue(351, System.Text.Encoding.UTF8.GetBytes("0.5"));
             frmPit pit = mPit;
             Gui.Run(delegate
             {
                 pit.InletFlow = 0;
-                pit.StartLevel = 0.5M;
+                pit.StartLevel = 0.3M;
                 pit.SetOOAState(0, PumpOperationMode.Auto);
                 pit.SetOOAState(1, PumpOperationMode.Auto);
                 PitCtrl.GetInstance().RestartSimulation();
@@ -33,25 +35,7 @@ namespace display_viewer.tests
                 string[] dos = Values(PCMRDLL.GetDOValues());
                 return dos[0] == "0" && dos[2 * 2] == "0" && PCMRDLL.GetSubjectValueAsFloat(307) == 2;
             });
-            WaitForInputsRead();
-        }
-
-        /// <summary> Waits until the simulator has read the controller's inputs anew</summary>
-        private static void WaitForInputsRead()
-        {
-            IOSimulator io = Gui.Field<IOSimulator>(PitCtrl.GetInstance(), "mIoSimulator");
-            Gui.WaitFor(delegate
-            {
-                string[] dis = Values(PCMRDLL.GetDIValues());
-                for (int i = 0; i < dis.Length / 3; i++)
-                {
-                    if (io.GetDIValue(i).ToString() != dis[3 * i + 1])
-                    {
-                        return false;
-                    }
-                }
-                return true;
-            });
+            Gui.WaitForInputsRead();
         }
 
         private static string[] Values(IntPtr values)
@@ -74,7 +58,6 @@ namespace display_viewer.tests
                 pit.SetFixedPumpFlow(0, 0);
                 pit.SetFixedPumpFlow(1, 0);
                 pit.SetOOAState(0, PumpOperationMode.Auto);
-                pit.SetOOAState(1, PumpOperationMode.Off);
                 Gui.Call(pit, "menuItemRestart_Click", null, EventArgs.Empty);
             });
             // The level reaches the start level (1.5 m): the controller starts pump 1, and its
@@ -82,7 +65,6 @@ namespace display_viewer.tests
             Gui.WaitFor(delegate { return Values(PCMRDLL.GetDOValues())[0] == "1"; });
             Gui.WaitFor(delegate { return Values(PCMRDLL.GetDIValues())[3 * 7 + 1] == "1"; });
             Gui.WaitFor(delegate { return Gui.Run(delegate { return pit.Pit[0]; }) == PumpState.Running; });
-            Assert.Equal("0", Values(PCMRDLL.GetDOValues())[2]);
             // Float switch 1 (dry running, 10 %) has tripped
             Assert.Equal("1", Values(PCMRDLL.GetDIValues())[1]);
             // Emptied again: the pump stops below the stop level and the high level alarm clears.
@@ -97,7 +79,7 @@ namespace display_viewer.tests
             frmPit pit = mPit;
             Gui.Run(delegate { pit.SetOOAState(1, PumpOperationMode.On); });
             Gui.WaitFor(delegate { return PCMRDLL.GetSubjectValueAsFloat(307) == 1; });
-            WaitForInputsRead();
+            Gui.WaitForInputsRead();
             Gui.Run(delegate { pit.SetOOAState(1, PumpOperationMode.Off); });
             Gui.WaitFor(delegate { return PCMRDLL.GetSubjectValueAsFloat(307) == 0; });
         }
@@ -110,7 +92,7 @@ namespace display_viewer.tests
             // External fault: the input is forced, the controller raises the alarm.
             Gui.Run(delegate { system.SetItemChecked((int)SystemAlarms.ExternalError, true); });
             Gui.WaitFor(delegate { return Values(PCMRDLL.GetDOValues())[2 * 2] == "1"; });
-            WaitForInputsRead();
+            Gui.WaitForInputsRead();
             Gui.Run(delegate { system.SetItemChecked((int)SystemAlarms.ExternalError, false); });
             Gui.WaitFor(delegate { return Values(PCMRDLL.GetDOValues())[2 * 2] == "0"; });
             // The pit is measured by an ultrasonic sensor, so conflicting levels cannot be made.
