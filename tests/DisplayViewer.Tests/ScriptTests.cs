@@ -56,8 +56,8 @@ namespace display_viewer.tests
                 form.Show();
                 Append(t, TestManager.Actions.SetDatapoint, 350, "1.3", 0);
                 Append(t, TestManager.Actions.GetDatapoint, 350, "1,3", 10);
-                Append(t, TestManager.Actions.SetAnalogInputValue, 1, "5.5", 0);
-                Append(t, TestManager.Actions.GetAnalogInputValue, 1, ">5", 10);
+                Append(t, TestManager.Actions.SetAnalogInputValue, 4, "5.5", 0);
+                Append(t, TestManager.Actions.GetAnalogInputValue, 4, ">5", 10);
                 Append(t, TestManager.Actions.SetDigitalInputValue, 9, "1", 0);
                 Append(t, TestManager.Actions.GetDigitalInputValue, 9, "1", 10);
                 Append(t, TestManager.Actions.GetDigitalOutputValue, 2, "1", 10);
@@ -80,7 +80,8 @@ namespace display_viewer.tests
                 return t;
             });
             // The Break step pauses the script until the user continues it.
-            Gui.WaitFor(delegate { return test.TestManager.Pause; }, 30000);
+            Gui.WaitFor(delegate { return test.TestManager.Pause || !test.TestManager.IsScriptRunning; }, 30000);
+            Assert.True(test.TestManager.Pause, "The run stopped before the Break step.");
             test.TestManager.Pause = false;
             Gui.WaitFor(delegate { return !test.TestManager.IsScriptRunning; }, 30000);
 
