@@ -17,13 +17,6 @@ namespace display_viewer.tests
             Gui.StartController();
         }
 
-        private static string[] Values(IntPtr values)
-        {
-            string text = Marshal.PtrToStringAnsi(values);
-            Marshal.FreeBSTR(values);
-            return text.Split(';');
-        }
-
         /// <summary> The controller's answer to the SMS command GetAlarms</summary>
         private static string ActiveAlarms()
         {
@@ -108,8 +101,8 @@ namespace display_viewer.tests
             });
             Assert.Contains("DI9, IO 351 [41]: Active (Alarm reset)", items);
             Assert.Contains("AI2, IO 351 [41]: 12.50 % (No function)", items);
-            Assert.Equal("40.00 %", Values(PCMRDLL.GetAIValues())[3 * 4 + 2]);
-            Assert.Equal("0", Values(PCMRDLL.GetDIValues())[3 * 11 + 1]);
+            Assert.Equal("40.00 %", Gui.Values(PCMRDLL.GetAIValues())[3 * 4 + 2]);
+            Assert.Equal("0", Gui.Values(PCMRDLL.GetDIValues())[3 * 11 + 1]);
         }
     }
 }

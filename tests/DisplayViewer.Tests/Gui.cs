@@ -105,15 +105,21 @@ namespace display_viewer.tests
             return mSimulator;
         }
 
+        /// <summary> The fields of one of the controller's ';'-separated value strings</summary>
+        public static string[] Values(IntPtr values)
+        {
+            string text = Marshal.PtrToStringAnsi(values);
+            Marshal.FreeBSTR(values);
+            return text.Split(';');
+        }
+
         /// <summary> Waits until the simulator's copy of the inputs is the controller's</summary>
         public static void WaitForInputsRead()
         {
             IOSimulator io = Field<IOSimulator>(PitCtrl.GetInstance(), "mIoSimulator");
             WaitFor(delegate
             {
-                IntPtr values = PCMRDLL.GetDIValues();
-                string[] dis = Marshal.PtrToStringAnsi(values).Split(';');
-                Marshal.FreeBSTR(values);
+                string[] dis = Values(PCMRDLL.GetDIValues());
                 for (int i = 0; i < dis.Length / 3; i++)
                 {
                     if (io.GetDIValue(i).ToString() != dis[3 * i + 1])

@@ -32,17 +32,10 @@ namespace display_viewer.tests
             });
             Gui.WaitFor(delegate
             {
-                string[] dos = Values(PCMRDLL.GetDOValues());
+                string[] dos = Gui.Values(PCMRDLL.GetDOValues());
                 return dos[0] == "0" && dos[2 * 2] == "0" && PCMRDLL.GetSubjectValueAsFloat(307) == 2;
             });
             Gui.WaitForInputsRead();
-        }
-
-        private static string[] Values(IntPtr values)
-        {
-            string text = Marshal.PtrToStringAnsi(values);
-            Marshal.FreeBSTR(values);
-            return text.Split(';');
         }
 
         [Fact]
@@ -62,14 +55,14 @@ namespace display_viewer.tests
             });
             // The level reaches the start level (1.5 m): the controller starts pump 1, and its
             // contactor feedback and the pit graphic follow.
-            Gui.WaitFor(delegate { return Values(PCMRDLL.GetDOValues())[0] == "1"; });
-            Gui.WaitFor(delegate { return Values(PCMRDLL.GetDIValues())[3 * 7 + 1] == "1"; });
+            Gui.WaitFor(delegate { return Gui.Values(PCMRDLL.GetDOValues())[0] == "1"; });
+            Gui.WaitFor(delegate { return Gui.Values(PCMRDLL.GetDIValues())[3 * 7 + 1] == "1"; });
             Gui.WaitFor(delegate { return Gui.Run(delegate { return pit.Pit[0]; }) == PumpState.Running; });
             // Float switch 1 (dry running, 10 %) has tripped
-            Assert.Equal("1", Values(PCMRDLL.GetDIValues())[1]);
+            Assert.Equal("1", Gui.Values(PCMRDLL.GetDIValues())[1]);
             // Emptied again: the pump stops below the stop level and the high level alarm clears.
             Gui.Run(delegate { pit.InletFlow = 0; pit.StartLevel = 0.2M; Gui.Call(pit, "menuItemRestart_Click", null, EventArgs.Empty); });
-            Gui.WaitFor(delegate { string[] dos = Values(PCMRDLL.GetDOValues()); return dos[0] == "0" && dos[2 * 5] == "0"; });
+            Gui.WaitFor(delegate { string[] dos = Gui.Values(PCMRDLL.GetDOValues()); return dos[0] == "0" && dos[2 * 5] == "0"; });
             Gui.Run(delegate { Gui.Call(pit, "menuItemPause_Click", null, EventArgs.Empty); });
         }
 
@@ -91,10 +84,10 @@ namespace display_viewer.tests
             CheckedListBox system = Gui.Run(delegate { return Gui.Field<CheckedListBox>(pit, "cblistSysAlarms"); });
             // External fault: the input is forced, the controller raises the alarm.
             Gui.Run(delegate { system.SetItemChecked((int)SystemAlarms.ExternalError, true); });
-            Gui.WaitFor(delegate { return Values(PCMRDLL.GetDOValues())[2 * 2] == "1"; });
+            Gui.WaitFor(delegate { return Gui.Values(PCMRDLL.GetDOValues())[2 * 2] == "1"; });
             Gui.WaitForInputsRead();
             Gui.Run(delegate { system.SetItemChecked((int)SystemAlarms.ExternalError, false); });
-            Gui.WaitFor(delegate { return Values(PCMRDLL.GetDOValues())[2 * 2] == "0"; });
+            Gui.WaitFor(delegate { return Gui.Values(PCMRDLL.GetDOValues())[2 * 2] == "0"; });
             // The pit is measured by an ultrasonic sensor, so conflicting levels cannot be made.
             pit.BeginInvoke((MethodInvoker)delegate { system.SetItemChecked((int)SystemAlarms.ConflictingLevels, true); });
             Assert.Contains("The system must be level sensor controlled", Gui.CloseMessageBox());
