@@ -27,15 +27,12 @@ namespace display_viewer.display
 
         private readonly string ALL_UNITS = "All units";
         private string mFileName = "";
-        private DataTable mAlarms;
         private DataView mAlarmView;
         private bool mIsLoaded = false;
 
         public AlarmSelector()
         {
             InitializeComponent();
-            mAlarms = CreateAlarmTable();
-            mAlarmView = new DataView(mAlarms);
         }
 
         /// A property indicating the button FlatStyle.
@@ -256,14 +253,13 @@ namespace display_viewer.display
                 {
                     return;
                 }
-                mAlarms = dt;
-                mAlarmView = new DataView(mAlarms);
+                mAlarmView = new DataView(dt);
                 lbAlarms.DataSource = mAlarmView;
                 lbAlarms.DisplayMember = "display";
 
                 cbbUnit.Items.Clear();
                 cbbUnit.Items.Add(ALL_UNITS);
-                foreach (DataRow row in DataSetUtil.SelectDistinct(mAlarms, AlarmLoader.Columns.unit.ToString()).Rows)
+                foreach (DataRow row in DataSetUtil.SelectDistinct(dt, AlarmLoader.Columns.unit.ToString()).Rows)
                 {
                     cbbUnit.Items.Add(row[0].ToString());
                 }

@@ -10,7 +10,6 @@
  * Strings handed back for Marshal.FreeBSTR are malloc'ed with their length in the 4 bytes
  * before the returned pointer, as Mono frees them (see shared NOTES).
  */
-#include <math.h>
 #include <pthread.h>
 #include <stdint.h>
 #include <stdio.h>

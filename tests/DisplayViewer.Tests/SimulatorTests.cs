@@ -147,7 +147,7 @@ namespace display_viewer.tests
                 string us = Gui.Field<Label>(pit, "labelInitDepthUnit").Text + " " + Gui.Field<NumericUpDown>(pit, "numDepth").Value;
                 Gui.Field<RadioButton>(pit, "rbSI").Checked = true;
                 string si = Gui.Field<Label>(pit, "labelInitDepthUnit").Text + " " + Gui.Field<NumericUpDown>(pit, "numDepth").Value;
-                return new string[] { us, si, pit.StartDepth.ToString() };
+                return new string[] { us, si };
             });
             Assert.StartsWith("ft 6.5", seen[0]);
             Assert.StartsWith("m 2", seen[1]);
