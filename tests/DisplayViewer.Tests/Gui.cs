@@ -42,6 +42,9 @@ namespace display_viewer.tests
             thread.SetApartmentState(ApartmentState.STA);
             thread.Start();
             ready.WaitOne();
+            // Mono raises Load before it records the thread of the window; until then Invoke
+            // would run the call on the caller's thread.
+            WaitFor(delegate { return host.InvokeRequired; });
             mHost = host;
         }
 
