@@ -36,16 +36,22 @@ namespace display_viewer.tests
                 ProcessStartInfo info = new ProcessStartInfo("mono", "DisplayViewer.exe " + arguments);
                 info.WorkingDirectory = Gui.Folder;
                 info.UseShellExecute = false;
-                // Taken after Gui is set up, so that only the program's own windows are new.
-                List<IntPtr> before = ShownWindows(display);
+                // Taken after Gui is set up. The X server gives each connection its own range of
+                // window ids, so a window of this process, such as a tool tip, is not taken for
+                // one of the program's.
+                List<long> before = new List<long>();
+                foreach (IntPtr window in Windows(display, false))
+                {
+                    before.Add(window.ToInt64() & ~CLIENT_ID_MASK);
+                }
                 using (Process program = Process.Start(info))
                 {
                     List<string> titles = new List<string>();
                     Gui.WaitFor(delegate
                     {
-                        foreach (IntPtr window in ShownWindows(display))
+                        foreach (IntPtr window in Windows(display, true))
                         {
-                            if (!before.Contains(window))
+                            if (!before.Contains(window.ToInt64() & ~CLIENT_ID_MASK))
                             {
                                 IntPtr name;
                                 XFetchName(display, window, out name);
@@ -65,7 +71,9 @@ namespace display_viewer.tests
             }
         }
 
-        private static List<IntPtr> ShownWindows(IntPtr display)
+        private const long CLIENT_ID_MASK = 0x1FFFFF;
+
+        private static List<IntPtr> Windows(IntPtr display, bool shownOnly)
         {
             IntPtr root;
             IntPtr parent;
@@ -78,7 +86,7 @@ namespace display_viewer.tests
             {
                 IntPtr window = Marshal.ReadIntPtr(children, i * IntPtr.Size);
                 // map_state of XWindowAttributes on 64-bit; 2 is IsViewable.
-                if (XGetWindowAttributes(display, window, attributes) != 0 && BitConverter.ToInt32(attributes, 92) == 2)
+                if (!shownOnly || (XGetWindowAttributes(display, window, attributes) != 0 && BitConverter.ToInt32(attributes, 92) == 2))
                 {
                     shown.Add(window);
                 }
