@@ -80,7 +80,7 @@ namespace display_viewer.tests
             IntPtr children;
             int count;
             XQueryTree(display, XDefaultRootWindow(display), out root, out parent, out children, out count);
-            List<IntPtr> shown = new List<IntPtr>();
+            List<IntPtr> windows = new List<IntPtr>();
             byte[] attributes = new byte[256];
             for (int i = 0; i < count; i++)
             {
@@ -88,10 +88,10 @@ namespace display_viewer.tests
                 // map_state of XWindowAttributes on 64-bit; 2 is IsViewable.
                 if (!shownOnly || (XGetWindowAttributes(display, window, attributes) != 0 && BitConverter.ToInt32(attributes, 92) == 2))
                 {
-                    shown.Add(window);
+                    windows.Add(window);
                 }
             }
-            return shown;
+            return windows;
         }
 
         [DllImport("libX11.so.6")]
