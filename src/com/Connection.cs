@@ -22,8 +22,9 @@ namespace display_viewer.com
         private IProtocol mProtocol;
         private Queue mTxBuf = new Queue();
         private byte[] mRxBuf;
-        // A request is answered once: the protocol is asked for the answer until it buffers one.
-        private bool mAnswerPending = false;
+        // Each request is answered once: the protocol is asked for answers until it has buffered
+        // one for every telegram received.
+        private int mAnswersPending = 0;
 
         #endregion
 
@@ -43,7 +44,7 @@ namespace display_viewer.com
 
         public void BufferData(byte[] data)
         {
-            mAnswerPending = false;
+            mAnswersPending--;
             mTxBuf.Enqueue(data);
         }
 
@@ -65,9 +66,9 @@ namespace display_viewer.com
                     byte[] data = new byte[count];
                     Array.Copy(mRxBuf, data, count);
                     mProtocol.HandleDataFromSocket(data, count);
-                    mAnswerPending = true;
+                    mAnswersPending += CountTelegrams(data, count);
                 }
-                if (mAnswerPending)
+                for (int i = mAnswersPending; i > 0; i--)
                 {
                     mProtocol.HandleDataFromCu(this);
                 }
@@ -87,6 +88,28 @@ namespace display_viewer.com
         public void Close()
         {
             mSocket.Close();
+        }
+
+        #endregion
+
+        #region Private methods
+
+        /// <summary>
+        /// A GP2P frame holds one request; a raw packet may hold several telegrams, each of its
+        /// length byte plus 4, up to a zero length byte or a partial telegram, as RawProtocol
+        /// splits it.
+        /// </summary>
+        private int CountTelegrams(byte[] data, int count)
+        {
+            int telegrams = 0;
+            if (mProtocol is RawProtocol && data[0] == (byte)'\'')
+            {
+                for (int i = 0; i + 1 < count && data[i + 1] > 0 && i + data[i + 1] + 4 <= count; i += data[i + 1] + 4)
+                {
+                    telegrams++;
+                }
+            }
+            return Math.Max(1, telegrams);
         }
 
         #endregion

@@ -27,7 +27,13 @@ namespace display_viewer.tests
         /// <summary> A GENIbus request that sets class 5 item 3 to 7 and reads it back</summary>
         private static byte[] GeniRequest()
         {
-            byte[] t = new byte[] { 0x27, 9, 0x20, 0x01, 5, 0x82, 3, 7, 5, 0x01, 3, 0, 0 };
+            return GeniRequest(3, 7);
+        }
+
+        /// <summary> A GENIbus request that sets class 5 item to value and reads it back</summary>
+        private static byte[] GeniRequest(byte item, byte value)
+        {
+            byte[] t = new byte[] { 0x27, 9, 0x20, 0x01, 5, 0x82, item, value, 5, 0x01, item, 0, 0 };
             ushort crc = (ushort)~GeniCrcUtil.Calc(t, 1, 10);
             t[11] = (byte)(crc >> 8);
             t[12] = (byte)crc;
@@ -53,6 +59,12 @@ namespace display_viewer.tests
         /// <summary> Sends the bytes and returns the answer, or null when none comes</summary>
         private static byte[] Exchange(GeniListener listener, int port, byte[] request)
         {
+            return Exchange(listener, port, request, 1);
+        }
+
+        /// <summary> Sends the bytes and returns what comes back until length bytes are in</summary>
+        private static byte[] Exchange(GeniListener listener, int port, byte[] request, int length)
+        {
             // The first Listen starts listening on the ports added, as GeniService's loop does.
             listener.Listen();
             using (TcpClient client = new TcpClient())
@@ -61,21 +73,25 @@ namespace display_viewer.tests
                 client.GetStream().Write(request, 0, request.Length);
                 client.ReceiveTimeout = 100;
                 byte[] buffer = new byte[300];
-                for (int i = 0; i < 30; i++)
+                int n = 0;
+                for (int i = 0; i < 30 && n < length; i++)
                 {
                     listener.Listen();
                     try
                     {
-                        int n = client.GetStream().Read(buffer, 0, buffer.Length);
-                        byte[] answer = new byte[n];
-                        Array.Copy(buffer, answer, n);
-                        return answer;
+                        n += client.GetStream().Read(buffer, n, buffer.Length - n);
                     }
                     catch (System.IO.IOException)
                     {
                     }
                 }
-                return null;
+                if (n == 0)
+                {
+                    return null;
+                }
+                byte[] answer = new byte[n];
+                Array.Copy(buffer, answer, n);
+                return answer;
             }
         }
 
@@ -93,6 +109,35 @@ namespace display_viewer.tests
                 Assert.Equal(new byte[] { 0x24, 7, 0x01, 0x20, 5, 0, 5, 1, 7 }, Sub(answer, 0, 9));
                 ushort crc = (ushort)~GeniCrcUtil.Calc(answer, 1, 8);
                 Assert.Equal(new byte[] { (byte)(crc >> 8), (byte)crc }, Sub(answer, 9, 2));
+            }
+            finally
+            {
+                listener.Close();
+            }
+        }
+
+        [Fact]
+        public void EachRawTelegramInOnePacketGetsItsOwnReply()
+        {
+            GeniListener listener = new GeniListener();
+            int port = FreePort();
+            listener.AddPort(port);
+            listener.Protocol = Connection.Protocol.Raw;
+            try
+            {
+                byte[] first = GeniRequest(3, 7);
+                byte[] second = GeniRequest(4, 9);
+                byte[] packet = new byte[first.Length + second.Length];
+                first.CopyTo(packet, 0);
+                second.CopyTo(packet, first.Length);
+                byte[] answer = Exchange(listener, port, packet, 22);
+                Assert.Equal(22, answer.Length);
+                Assert.Equal(7, answer[8]);
+                Assert.Equal(9, answer[19]);
+                // The next request, on a new connection, gets its own reply, not a queued one.
+                byte[] next = Exchange(listener, port, GeniRequest(5, 11));
+                Assert.Equal(11, next.Length);
+                Assert.Equal(11, next[8]);
             }
             finally
             {
