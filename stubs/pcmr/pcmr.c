@@ -35,25 +35,46 @@ static geni_get_t g_geni_get = NULL;
 static int g_language = 0;
 static int g_custom_relay_forced = 0;
 
-/* Displays: number, id, title and the texts shown on them. */
+/* Displays: number, id, title and the texts shown on them in the developer language (0), Danish (1)
+ * and German (2); another language shows the developer texts. */
+#define LANGUAGE_COUNT 3
+
 typedef struct
 {
     const char *number;
     int id;
-    const char *texts[5];
+    const char *texts[LANGUAGE_COUNT][5];
 } display_t;
 
 static const display_t g_displays[] =
 {
-    { "1", 1, { "Status", "Pit level", "Pump 1", "Pump 2", "Alarms" } },
-    { "1.1", 2, { "Pit level", "Start level", "Stop level", "Pit depth", NULL } },
-    { "1.2", 3, { "Pump 1", "Operating hours", "Number of starts", "Motor current", NULL } },
-    { "1.3", 4, { "Pump 2", "Operating hours", "Number of starts", "Motor current", NULL } },
-    { "2", 10, { "Alarm status", "Current alarms", "Alarm log", NULL, NULL } },
-    { "3", 20, { "Operation", "Pump 1 mode", "Pump 2 mode", NULL, NULL } },
-    { "4", 30, { "Settings", "Pit", "Pumps", "Communication", NULL } },
-    { "4.2", 31, { "Pit", "Level control", "Pit depth", NULL, NULL } },
-    { "4.2.1", 32, { "Level control", "Start level", "Stop level", "High level", NULL } },
+    { "1", 1, { { "Status", "Pit level", "Pump 1", "Pump 2", "Alarms" },
+                { "Status", "Br\xc3\xb8ndniveau", "Pumpe 1", "Pumpe 2", "Alarmer" },
+                { "Status", "Schachtniveau", "Pumpe 1", "Pumpe 2", "Alarme" } } },
+    { "1.1", 2, { { "Pit level", "Start level", "Stop level", "Pit depth", NULL },
+                  { "Br\xc3\xb8ndniveau", "Startniveau", "Stopniveau", "Br\xc3\xb8nddybde", NULL },
+                  { "Schachtniveau", "Einschaltniveau", "Ausschaltniveau", "Schachttiefe", NULL } } },
+    { "1.2", 3, { { "Pump 1", "Operating hours", "Number of starts", "Motor current", NULL },
+                  { "Pumpe 1", "Driftstimer", "Antal starter", "Motorstr\xc3\xb8m", NULL },
+                  { "Pumpe 1", "Betriebsstunden", "Anzahl Starts", "Motorstrom", NULL } } },
+    { "1.3", 4, { { "Pump 2", "Operating hours", "Number of starts", "Motor current", NULL },
+                  { "Pumpe 2", "Driftstimer", "Antal starter", "Motorstr\xc3\xb8m", NULL },
+                  { "Pumpe 2", "Betriebsstunden", "Anzahl Starts", "Motorstrom", NULL } } },
+    { "2", 10, { { "Alarm status", "Current alarms", "Alarm log", NULL, NULL },
+                 { "Alarmstatus", "Aktuelle alarmer", "Alarmlog", NULL, NULL },
+                 { "Alarmstatus", "Aktuelle Alarme", "Alarmprotokoll", NULL, NULL } } },
+    { "3", 20, { { "Operation", "Pump 1 mode", "Pump 2 mode", NULL, NULL },
+                 { "Drift", "Driftsform pumpe 1", "Driftsform pumpe 2", NULL, NULL },
+                 { "Betrieb", "Betriebsart Pumpe 1", "Betriebsart Pumpe 2", NULL, NULL } } },
+    { "4", 30, { { "Settings", "Pit", "Pumps", "Communication", NULL },
+                 { "Indstillinger", "Br\xc3\xb8nd", "Pumper", "Kommunikation", NULL },
+                 { "Einstellungen", "Schacht", "Pumpen", "Kommunikation", NULL } } },
+    { "4.2", 31, { { "Pit", "Level control", "Pit depth", NULL, NULL },
+                   { "Br\xc3\xb8nd", "Niveauregulering", "Br\xc3\xb8nddybde", NULL, NULL },
+                   { "Schacht", "Niveauregelung", "Schachttiefe", NULL, NULL } } },
+    { "4.2.1", 32, { { "Level control", "Start level", "Stop level", "High level", NULL },
+                     { "Niveauregulering", "Startniveau", "Stopniveau", "H\xc3\xb8jt niveau", NULL },
+                     { "Niveauregelung", "Einschaltniveau", "Ausschaltniveau", "Hochwasser", NULL } } },
 };
 #define DISPLAY_COUNT ((int)(sizeof(g_displays) / sizeof(g_displays[0])))
 static int g_display = 0;
@@ -550,16 +571,22 @@ static void write_blank_bmp(const char *path)
     fclose(f);
 }
 
+/* Writes the texts of display d in the current language, each with its length in characters. */
 static void export_display(FILE *f, const char *first_column, int d)
 {
-    for (int t = 0; t < 5 && g_displays[d].texts[t] != NULL; t++)
+    const char *const *texts = g_displays[d].texts[g_language >= 0 && g_language < LANGUAGE_COUNT ? g_language : 0];
+    for (int t = 0; t < 5 && texts[t] != NULL; t++)
     {
         if (first_column != NULL)
         {
             fprintf(f, "%s;", first_column);
         }
-        fprintf(f, "%s;%d;%s;%d\n", g_displays[d].number, g_language, g_displays[d].texts[t],
-                (int)strlen(g_displays[d].texts[t]));
+        int length = 0;
+        for (const char *c = texts[t]; *c; c++)
+        {
+            length += (*c & 0xc0) != 0x80;
+        }
+        fprintf(f, "%s;%d;%s;%d\n", g_displays[d].number, g_language, texts[t], length);
     }
 }
 
@@ -843,75 +870,173 @@ static const unsigned short g_gsm_extension[10][2] =
     { 0x5b, 0x3c }, { 0x7e, 0x3d }, { 0x5d, 0x3e }, { 0x7c, 0x40 }, { 0x20ac, 0x65 }
 };
 
-/* Converts a UTF-8 text file into GSM 03.38 septets (one a byte) in "<file>.gsm". */
+/* Reads the next character of a UTF-8 file; -1 at its end. */
+static long get_utf8(FILE *in)
+{
+    int c = fgetc(in);
+    if (c == EOF)
+    {
+        return -1;
+    }
+    unsigned int code = (unsigned int)c;
+    int extra = 0;
+    if (c >= 0xf0)
+    {
+        code = c & 0x07;
+        extra = 3;
+    }
+    else if (c >= 0xe0)
+    {
+        code = c & 0x0f;
+        extra = 2;
+    }
+    else if (c >= 0xc0)
+    {
+        code = c & 0x1f;
+        extra = 1;
+    }
+    for (int k = 0; k < extra && (c = fgetc(in)) != EOF; k++)
+    {
+        code = (code << 6) | (c & 0x3f);
+    }
+    return code;
+}
+
+static void put_utf8(FILE *out, unsigned int code)
+{
+    if (code < 0x80)
+    {
+        fputc(code, out);
+        return;
+    }
+    int extra = code < 0x800 ? 1 : code < 0x10000 ? 2 : 3;
+    fputc((0xff00 >> (extra + 1) | code >> (6 * extra)) & 0xff, out);
+    for (int k = extra - 1; k >= 0; k--)
+    {
+        fputc(0x80 | ((code >> (6 * k)) & 0x3f), out);
+    }
+}
+
+/* The GSM 03.38 septets of a character (one a byte, 0x1b before one of the extension table);
+ * returns how many, 0 when it has none. */
+static int gsm_septets(unsigned int code, unsigned char *septets)
+{
+    for (int g = 0; g < 128; g++)
+    {
+        if (g_gsm_alphabet[g] == code && g != 0x1b)
+        {
+            septets[0] = (unsigned char)g;
+            return 1;
+        }
+    }
+    for (int e = 0; e < 10; e++)
+    {
+        if (g_gsm_extension[e][0] == code)
+        {
+            septets[0] = 0x1b;
+            septets[1] = (unsigned char)g_gsm_extension[e][1];
+            return 2;
+        }
+    }
+    return 0;
+}
+
+/* The conversion test of the developer tool's GSM3.38 tab. A UTF-8 text file is written in GSM
+ * 03.38 to "<name>_1_gsm338.txt" when every character has a septet, else in UCS-2 as ASCII hex
+ * (four digits a character) to "<name>_1_ucs-2.txt"; that file is then converted back to UTF-8 in
+ * "<name>_2_uft8.txt". <name> is the input's path without its extension. Returns 0 when a file
+ * cannot be read or written. */
 int TestGSM388Conversion(const char *filename)
 {
     char path[1200];
-    char out_path[1210];
+    char out_path[1220];
     snprintf(path, sizeof(path), "%s", filename);
     normalize_path(path);
-    snprintf(out_path, sizeof(out_path), "%s.gsm", path);
     FILE *in = fopen(path, "rb");
     if (in == NULL)
     {
         return 0;
     }
+    char *dot = strrchr(path, '.');
+    if (dot != NULL && strchr(dot, '/') == NULL)
+    {
+        *dot = 0;
+    }
+    unsigned char septets[2];
+    long code;
+    int fits = 1;
+    while ((code = get_utf8(in)) >= 0)
+    {
+        fits = fits && (code == 0xfeff || gsm_septets(code, septets) > 0);
+    }
+    rewind(in);
+    snprintf(out_path, sizeof(out_path), "%s%s", path, fits ? "_1_gsm338.txt" : "_1_ucs-2.txt");
     FILE *out = fopen(out_path, "wb");
     if (out == NULL)
     {
         fclose(in);
         return 0;
     }
-    int c;
-    while ((c = fgetc(in)) != EOF)
+    while ((code = get_utf8(in)) >= 0)
     {
-        unsigned int code = (unsigned int)c;
-        int extra = 0;
-        if (c >= 0xf0)
-        {
-            code = c & 0x07;
-            extra = 3;
-        }
-        else if (c >= 0xe0)
-        {
-            code = c & 0x0f;
-            extra = 2;
-        }
-        else if (c >= 0xc0)
-        {
-            code = c & 0x1f;
-            extra = 1;
-        }
-        for (int k = 0; k < extra && (c = fgetc(in)) != EOF; k++)
-        {
-            code = (code << 6) | (c & 0x3f);
-        }
         if (code == 0xfeff)
         {
             continue;
         }
-        int written = 0;
-        for (int g = 0; g < 128 && !written; g++)
+        if (fits)
         {
-            if (g_gsm_alphabet[g] == code && g != 0x1b)
+            fwrite(septets, 1, gsm_septets(code, septets), out);
+        }
+        else if (code < 0x10000)
+        {
+            fprintf(out, "%04lX", code);
+        }
+        else
+        {
+            fprintf(out, "%04lX%04lX", 0xd800 + ((code - 0x10000) >> 10), 0xdc00 + ((code - 0x10000) & 0x3ff));
+        }
+    }
+    fclose(in);
+    fclose(out);
+
+    in = fopen(out_path, "rb");
+    snprintf(out_path, sizeof(out_path), "%s_2_uft8.txt", path);
+    out = in != NULL ? fopen(out_path, "wb") : NULL;
+    if (out == NULL)
+    {
+        if (in != NULL)
+        {
+            fclose(in);
+        }
+        return 0;
+    }
+    int c;
+    unsigned int unit;
+    unsigned int low;
+    while (fits && (c = fgetc(in)) != EOF)
+    {
+        if (c != 0x1b)
+        {
+            put_utf8(out, g_gsm_alphabet[c & 0x7f]);
+        }
+        else if ((c = fgetc(in)) != EOF)
+        {
+            for (int e = 0; e < 10; e++)
             {
-                fputc(g, out);
-                written = 1;
+                if (g_gsm_extension[e][1] == c)
+                {
+                    put_utf8(out, g_gsm_extension[e][0]);
+                }
             }
         }
-        for (int e = 0; e < 10 && !written; e++)
+    }
+    while (!fits && fscanf(in, "%4X", &unit) == 1)
+    {
+        if (unit >= 0xd800 && unit < 0xdc00 && fscanf(in, "%4X", &low) == 1)
         {
-            if (g_gsm_extension[e][0] == code)
-            {
-                fputc(0x1b, out);
-                fputc(g_gsm_extension[e][1], out);
-                written = 1;
-            }
+            unit = 0x10000 + ((unit - 0xd800) << 10) + (low - 0xdc00);
         }
-        if (!written)
-        {
-            fputc(0x3f, out);
-        }
+        put_utf8(out, unit);
     }
     fclose(in);
     fclose(out);

@@ -22,17 +22,24 @@ namespace display_viewer.tests
         public void ExportToolSetsLanguageAndExportsStringLengths()
         {
             string csv = AppDomain.CurrentDomain.BaseDirectory + "StringLengths.csv";
-            File.Delete(csv);
-            Gui.Run(delegate
+            string[] exports = new string[2];
+            for (int language = 1; language <= 2; language++)
             {
-                frmTranslate form = new frmTranslate();
-                ComboBox languages = Gui.Field<ComboBox>(form, "cbbLanguages");
-                languages.SelectedIndex = 2;
-                Gui.Call(form, "btnSetLanguage_Click", null, EventArgs.Empty);
-                Gui.Call(form, "btnExportStringLengths_Click", null, EventArgs.Empty);
-            });
-            Assert.Equal(2, PCMRDLL.GetLanguage());
-            Assert.Contains("4.2.1;2;Level control;13", File.ReadAllText(csv));
+                File.Delete(csv);
+                Gui.Run(delegate
+                {
+                    frmTranslate form = new frmTranslate();
+                    Gui.Field<ComboBox>(form, "cbbLanguages").SelectedIndex = language;
+                    Gui.Call(form, "btnSetLanguage_Click", null, EventArgs.Empty);
+                    Gui.Call(form, "btnExportStringLengths_Click", null, EventArgs.Empty);
+                });
+                Assert.Equal(language, PCMRDLL.GetLanguage());
+                exports[language - 1] = File.ReadAllText(csv);
+            }
+            // Each language has texts of its own; a length counts characters, not UTF-8 bytes.
+            Assert.Contains("4.2.1;1;H\u00f8jt niveau;11", exports[0]);
+            Assert.Contains("4.2.1;2;Niveauregelung;14", exports[1]);
+            Assert.DoesNotContain("Niveauregelung", exports[0]);
         }
     
         private static frmDev mDev;
@@ -165,20 +172,26 @@ namespace display_viewer.tests
             string[] relations = File.ReadAllLines(Path.Combine(folder, "DisplayStrings.csv"));
             // Key OK on display 4.2 opened its first entry, 4.2.1, before the dump.
             Assert.Equal("Screen;Display;Language;String;Length", relations[0]);
-            Assert.Contains("pit.bmp;4.2.1;2;Level control;13", relations);
+            Assert.Contains("pit.bmp;4.2.1;2;Niveauregelung;14", relations);
             Assert.Contains("status.bmp;1;2;Status;6", relations);
             Assert.Contains("Unreferenced Helptext;1;2;Status;6", relations);
         }
 
         [Fact]
-        public void Gsm338ConversionWritesANewFile()
+        public void Gsm338ConversionWritesGsmOrUcs2AndConvertsBack()
         {
             frmDev dev = Dev();
-            string input = Path.Combine(Gui.Folder, "sms.txt");
-            File.WriteAllText(input, "\u00c4\u20acx\u00e9", new UTF8Encoding(false));
-            File.Delete(input + ".gsm");
-            Assert.NotEqual(0, PCMRDLL.TestGSM388Conversion(input));
-            Assert.Equal(new byte[] { 0x5b, 0x1b, 0x65, 0x78, 0x05 }, File.ReadAllBytes(input + ".gsm"));
+            string gsm = Path.Combine(Gui.Folder, "sms.txt");
+            string ucs2 = Path.Combine(Gui.Folder, "wide.txt");
+            File.WriteAllText(gsm, "\u00c4\u20acx\u00e9", new UTF8Encoding(false));
+            File.WriteAllText(ucs2, "\u0141x\u4e2d", new UTF8Encoding(false));
+            Assert.NotEqual(0, PCMRDLL.TestGSM388Conversion(gsm));
+            Assert.NotEqual(0, PCMRDLL.TestGSM388Conversion(ucs2));
+            Assert.Equal(new byte[] { 0x5b, 0x1b, 0x65, 0x78, 0x05 }, File.ReadAllBytes(Path.Combine(Gui.Folder, "sms_1_gsm338.txt")));
+            Assert.Equal("014100784E2D", File.ReadAllText(Path.Combine(Gui.Folder, "wide_1_ucs-2.txt")));
+            Assert.Equal(File.ReadAllBytes(gsm), File.ReadAllBytes(Path.Combine(Gui.Folder, "sms_2_uft8.txt")));
+            Assert.Equal(File.ReadAllBytes(ucs2), File.ReadAllBytes(Path.Combine(Gui.Folder, "wide_2_uft8.txt")));
+            Assert.Equal(0, PCMRDLL.TestGSM388Conversion(Path.Combine(Gui.Folder, "missing.txt")));
         }
 
         [Fact]
