@@ -1657,6 +1657,17 @@ namespace display_viewer.display
 
         private void dvTest_ListChanged(object sender, ListChangedEventArgs e)
         {
+            // This handler runs before the grid's currency manager hears of the change. Rows that
+            // arrive in an empty view: Mono's DataGrid moves to the first of them before it makes
+            // room for them and fails, so that it does not draw them, no longer follows its
+            // current row, and a click into it ends the program. Bound again to the same view
+            // first, it makes room for all of them; on Windows an empty grid is bound again and
+            // nothing else changes.
+            if (dvTest.Count > 0 && dgTest.BindingContext[dvTest].Position < 0)
+            {
+                dgTest.DataSource = null;
+                dgTest.DataSource = dvTest;
+            }
             // A delete leaves a gap in "no" that renumbering closes. For example, steps 1,2,3 with
             // step 2 deleted become 1,2.
             if (e.ListChangedType == ListChangedType.ItemDeleted)

@@ -394,7 +394,7 @@ namespace display_viewer.display
             // Merge matches rows by table name and primary key, so the incoming table must be
             // named aiTable and carry the AI key column for existing rows to update instead of
             // being added.
-            set { dsIO.Merge( value ); }
+            set { MergeIntoGrid( gridAI, dvAi, value ); }
         }
 
         public System.Data.DataTable DigitalInputs
@@ -402,7 +402,7 @@ namespace display_viewer.display
             get { return dsIO.Tables[ "diTable" ]; }
             // The incoming table must be named diTable and keyed on DI for the merge to update
             // rows in place.
-            set { dsIO.Merge( value ); }
+            set { MergeIntoGrid( gridDI, dvDi, value ); }
         }
 
         public System.Data.DataTable DigitalOutputs
@@ -410,7 +410,7 @@ namespace display_viewer.display
             get { return dsIO.Tables[ "doTable" ]; }
             // The incoming table must be named doTable and keyed on DO for the merge to update
             // rows in place.
-            set { dsIO.Merge( value ); }
+            set { MergeIntoGrid( gridDO, dvDo, value ); }
         }
         
         /// <summary>
@@ -1245,6 +1245,27 @@ namespace display_viewer.display
         #endregion
 
         #region Helper functions
+        /// <summary>
+        /// Rows that arrive in an empty grid are merged while the grid is unbound. Mono's DataGrid
+        /// moves to the first of them before it makes room for them and fails: hidden, it then
+        /// shows none of them, shown, it no longer follows its current row, and a click into it
+        /// ends the program. Bound again to the same view, it makes room for all of them; on
+        /// Windows an empty grid is bound again and nothing else changes.
+        /// </summary>
+        private void MergeIntoGrid( DataGrid grid, System.Data.DataView view, System.Data.DataTable table )
+        {
+            bool empty = ( view.Count == 0 );
+            if ( empty )
+            {
+                grid.DataSource = null;
+            }
+            dsIO.Merge( table );
+            if ( empty )
+            {
+                grid.DataSource = view;
+            }
+        }
+
         private void UpdateControlButtons( Button selectedBtn )
         {
             btnRestart.BackColor = ( btnRestart == selectedBtn ) ? SystemColors.ControlDark : SystemColors.Control;

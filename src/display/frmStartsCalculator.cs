@@ -396,6 +396,10 @@ namespace display_viewer.display
 
         private void btnCalculate_Click(object sender, System.EventArgs e)
         {
+            // The calculation empties the table and adds the new rows, so the grid is unbound
+            // meanwhile, as the simulator's I/O grids are while rows arrive in them (see
+            // frmPit.MergeIntoGrid).
+            dgResult.DataSource = null;
             try
             {
                 PumpStartsCalculator.GetInstance().CalculatePumpStarts((float)mArea, (float)mStartLevel,
@@ -406,6 +410,7 @@ namespace display_viewer.display
             {
                 MessageBox.Show(this, ex.Message);
             }
+            dgResult.DataSource = mResult;
         }
         #endregion
     }

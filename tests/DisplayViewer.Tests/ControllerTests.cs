@@ -195,6 +195,52 @@ namespace display_viewer.tests
         }
 
         [Fact]
+        public void TestTabGridShowsNewStepsAndFollowsItsCurrentRow()
+        {
+            frmDev dev = Dev();
+            AutomatedTest test = Gui.Field<AutomatedTest>(dev, "automatedTest1");
+            DataGrid grid = Gui.Field<DataGrid>(test, "dgTest");
+            System.Data.DataView steps = Gui.Field<System.Data.DataView>(test, "dvTest");
+            TabControl tabs = Gui.Field<TabControl>(dev, "silver");
+            TabPage shown = Gui.Run(delegate
+            {
+                TabPage before = tabs.SelectedTab;
+                steps.Table.Clear();
+                tabs.SelectedTab = Gui.Field<TabPage>(dev, "tabPageTest");
+                return before;
+            });
+            try
+            {
+                Gui.WaitFor(delegate { return Gui.Run(delegate { return grid.IsHandleCreated; }); });
+                string loaded = Gui.Run(delegate
+                {
+                    Gui.Field<ComboBox>(test, "cbbAction").SelectedItem = TestManager.Actions.Comment;
+                    foreach (string text in new string[] { "first", "second", "third", "fourth" })
+                    {
+                        Gui.Field<TextBox>(test, "tbValue").Text = text;
+                        Gui.Call(test, "btnAdd_Click", null, EventArgs.Empty);
+                    }
+                    // As a click on the third row does; a double click loads it, Step runs it.
+                    grid.CurrentRowIndex = 2;
+                    Gui.Call(test, "dgTest_DoubleClick", null, EventArgs.Empty);
+                    Gui.Call(test, "btnStep_Click", null, EventArgs.Empty);
+                    return Gui.Field<TextBox>(test, "tbValue").Text;
+                });
+                Assert.Equal("third", loaded);
+                // The third step ran, and the grid moved on to the fourth, which has its room.
+                Gui.WaitFor(delegate { return Gui.Run(delegate { return grid.CurrentRowIndex; }) == 3; });
+                Assert.Equal(TestManager.TestStatus.Done, (TestManager.TestStatus)steps[2]["state"]);
+                Assert.Equal(TestManager.TestStatus.Ready, (TestManager.TestStatus)steps[0]["state"]);
+                Gui.Run(delegate { grid.GetCellBounds(3, 0); });
+            }
+            finally
+            {
+                // The other tests use the data points tab, whose buttons click only while shown.
+                Gui.Run(delegate { tabs.SelectedTab = shown; });
+            }
+        }
+
+        [Fact]
         public void Io111ValuesAreAppliedAndLoadedBack()
         {
             string[] loaded = Gui.Run(delegate

@@ -67,6 +67,37 @@ namespace display_viewer.tests
         }
 
         [Fact]
+        public void IoGridsShowTheirRowsAndFollowTheCurrentRow()
+        {
+            frmPit pit = mPit;
+            TabControl tabs = Gui.Field<TabControl>(pit, "tabControl");
+            int shown = Gui.Run(delegate { int before = tabs.SelectedIndex; tabs.SelectedIndex = 1; return before; });
+            try
+            {
+                foreach (string name in new string[] { "gridDI", "gridDO", "gridAI" })
+                {
+                    DataGrid grid = Gui.Field<DataGrid>(pit, name);
+                    Gui.WaitFor(delegate { return Gui.Run(delegate { return grid.IsHandleCreated; }); });
+                    int last = Gui.Run(delegate
+                    {
+                        int row = ((DataView)grid.DataSource).Count - 1;
+                        // The bounds of the last row, as a click into the grid asks for them
+                        grid.GetCellBounds(row, 0);
+                        grid.CurrentRowIndex = row;
+                        return row;
+                    });
+                    Assert.True(last > 0);
+                    Assert.Equal(last, Gui.Run(delegate { return grid.CurrentRowIndex; }));
+                }
+            }
+            finally
+            {
+                // Buttons of the simulation tab click only while it is shown.
+                Gui.Run(delegate { tabs.SelectedIndex = shown; });
+            }
+        }
+
+        [Fact]
         public void OnOffAutoSwitchSetsThePumpInputs()
         {
             frmPit pit = mPit;
@@ -183,9 +214,11 @@ namespace display_viewer.tests
         public void StartsCalculatorGivesATableForEachProfile()
         {
             frmPit pit = mPit;
+            int current = -1;
             DataTable[] tables = Gui.Run(delegate
             {
                 frmStartsCalculator calculator = new frmStartsCalculator(pit);
+                calculator.Show();
                 Gui.Field<NumericUpDown>(calculator, "numInletFlow").Value = 10;
                 Gui.Field<NumericUpDown>(calculator, "numPumpFlow").Value = 40;
                 Gui.Call(calculator, "btnCalculate_Click", null, EventArgs.Empty);
@@ -193,6 +226,10 @@ namespace display_viewer.tests
                 Gui.Field<ComboBox>(calculator, "cbbProfile").SelectedIndex = 3;
                 Gui.Call(calculator, "btnCalculate_Click", null, EventArgs.Empty);
                 DataTable second = Gui.Field<DataTable>(calculator, "mResult").Copy();
+                // The shown result grid follows a click on its last row.
+                DataGrid result = Gui.Field<DataGrid>(calculator, "dgResult");
+                result.CurrentRowIndex = 3;
+                current = result.CurrentRowIndex;
                 calculator.Dispose();
                 return new DataTable[] { first, second };
             });
@@ -212,6 +249,7 @@ namespace display_viewer.tests
                 Assert.Equal(starts, int.Parse((string)t.Rows[3][25]));
             }
             Assert.NotEqual(tables[0].Rows[0][1], tables[1].Rows[0][1]);
+            Assert.Equal(3, current);
         }
 
         [Fact]
