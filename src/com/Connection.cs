@@ -23,7 +23,8 @@ namespace display_viewer.com
         private Queue mTxBuf = new Queue();
         private byte[] mRxBuf;
         // Each request is answered once: the protocol is asked for answers until it has buffered
-        // one for every telegram received.
+        // one for every telegram received. A GP2P frame ends the request before it, answered or
+        // dropped, as Gp2pProtocol answers one at a time.
         private int mAnswersPending = 0;
 
         #endregion
@@ -66,7 +67,7 @@ namespace display_viewer.com
                     byte[] data = new byte[count];
                     Array.Copy(mRxBuf, data, count);
                     mProtocol.HandleDataFromSocket(data, count);
-                    mAnswersPending += CountTelegrams(data, count);
+                    mAnswersPending = (mProtocol is Gp2pProtocol ? 0 : mAnswersPending) + CountTelegrams(data, count);
                 }
                 for (int i = mAnswersPending; i > 0; i--)
                 {

@@ -70,29 +70,36 @@ namespace display_viewer.tests
             using (TcpClient client = new TcpClient())
             {
                 client.Connect(IPAddress.Loopback, port);
-                client.GetStream().Write(request, 0, request.Length);
-                client.ReceiveTimeout = 100;
-                byte[] buffer = new byte[300];
-                int n = 0;
-                for (int i = 0; i < 30 && n < length; i++)
-                {
-                    listener.Listen();
-                    try
-                    {
-                        n += client.GetStream().Read(buffer, n, buffer.Length - n);
-                    }
-                    catch (System.IO.IOException)
-                    {
-                    }
-                }
-                if (n == 0)
-                {
-                    return null;
-                }
-                byte[] answer = new byte[n];
-                Array.Copy(buffer, answer, n);
-                return answer;
+                return Exchange(listener, client, request, length);
             }
+        }
+
+        /// <summary> Sends the bytes on the client's connection and returns what comes back until
+        /// length bytes are in, or null when nothing comes</summary>
+        private static byte[] Exchange(GeniListener listener, TcpClient client, byte[] request, int length)
+        {
+            client.GetStream().Write(request, 0, request.Length);
+            client.ReceiveTimeout = 100;
+            byte[] buffer = new byte[300];
+            int n = 0;
+            for (int i = 0; i < 30 && n < length; i++)
+            {
+                listener.Listen();
+                try
+                {
+                    n += client.GetStream().Read(buffer, n, buffer.Length - n);
+                }
+                catch (System.IO.IOException)
+                {
+                }
+            }
+            if (n == 0)
+            {
+                return null;
+            }
+            byte[] answer = new byte[n];
+            Array.Copy(buffer, answer, n);
+            return answer;
         }
 
         [Fact]
@@ -170,7 +177,7 @@ namespace display_viewer.tests
         }
 
         [Fact]
-        public void Gp2pFrameWithWrongCrcOrDataTypeGetsNoAnswer()
+        public void Gp2pFrameWithWrongCrcOrDataTypeGetsNoAnswerAndTheNextEchoOne()
         {
             GeniListener listener = new GeniListener();
             int port = FreePort();
@@ -178,8 +185,16 @@ namespace display_viewer.tests
             listener.Protocol = Connection.Protocol.Gp2p;
             try
             {
-                Assert.Null(Exchange(listener, port, Gp2pFrame(GeniRequest(), 0, true)));
-                Assert.Null(Exchange(listener, port, Gp2pFrame(new byte[0], 5, false)));
+                listener.Listen();
+                using (TcpClient client = new TcpClient())
+                {
+                    client.Connect(IPAddress.Loopback, port);
+                    Assert.Null(Exchange(listener, client, Gp2pFrame(GeniRequest(), 0, true), 1));
+                    Assert.Null(Exchange(listener, client, Gp2pFrame(new byte[0], 5, false), 1));
+                    // Waits for more than one reply, so that a second copy would be read too.
+                    Assert.Equal(11, Exchange(listener, client, Gp2pFrame(new byte[0], 0xff, false), 12).Length);
+                    Assert.Equal(22, Exchange(listener, client, Gp2pFrame(GeniRequest(), 0, false), 23).Length);
+                }
             }
             finally
             {
