@@ -67,7 +67,7 @@ namespace display_viewer.com
                     byte[] data = new byte[count];
                     Array.Copy(mRxBuf, data, count);
                     mProtocol.HandleDataFromSocket(data, count);
-                    mAnswersPending = (mProtocol is Gp2pProtocol ? 0 : mAnswersPending) + CountTelegrams(data, count);
+                    mAnswersPending = (mProtocol is RawProtocol) ? mAnswersPending + CountTelegrams(data, count) : 1;
                 }
                 for (int i = mAnswersPending; i > 0; i--)
                 {
@@ -96,14 +96,13 @@ namespace display_viewer.com
         #region Private methods
 
         /// <summary>
-        /// A GP2P frame holds one request; a raw packet may hold several telegrams, each of its
-        /// length byte plus 4, up to a zero length byte or a partial telegram, as RawProtocol
-        /// splits it.
+        /// A raw packet may hold several telegrams, each of its length byte plus 4, up to a zero
+        /// length byte or a partial telegram, as RawProtocol splits it.
         /// </summary>
         private int CountTelegrams(byte[] data, int count)
         {
             int telegrams = 0;
-            if (mProtocol is RawProtocol && data[0] == (byte)'\'')
+            if (data[0] == (byte)'\'')
             {
                 for (int i = 0; i + 1 < count && data[i + 1] > 0 && i + data[i + 1] + 4 <= count; i += data[i + 1] + 4)
                 {
