@@ -78,7 +78,8 @@ namespace display_viewer.com
 				lock (mTxBuf)
 				{
 					txBlock = (byte[])mTxBuf.Dequeue();
-					len = txBlock.Length;
+					// A telegram longer than the caller's buffer is cut to its size.
+					len = Math.Min(txBlock.Length, (int)maxCount);
 				}
 
 				Marshal.Copy(txBlock, 0, pDestBuf, len);

@@ -74,6 +74,7 @@ namespace display_viewer.com
             }
             catch (Exception e)
             {
+                mListener.Close();
                 MessageBox.Show(e.Message, "Unable to run Geni service");
             }
         }

@@ -91,6 +91,11 @@ namespace display_viewer.com
                 Array.Copy(geniBytes, 7, dataBytes, 0, dataLength);
                 mDll.TransmitToCu(dataBytes, dataLength);
             } 
+            else
+            {
+                // Nothing reaches the controller, so nothing is answered, an echo included.
+                mCurrentDataType = DTYPE_GENIBUS;
+            }
         }
 
         public void HandleDataFromCu(Connection con)

@@ -1,6 +1,7 @@
 using System;
 using System.Net;
 using System.Net.Sockets;
+using System.Runtime.InteropServices;
 using System.Threading;
 using display_viewer.com;
 using Xunit;
@@ -199,6 +200,34 @@ namespace display_viewer.tests
             finally
             {
                 listener.Close();
+            }
+        }
+
+        [Fact]
+        public void TelegramLongerThanTheControllersBufferIsCutToItsSize()
+        {
+            // A GP2P frame may carry more data than the controller's buffer of one telegram. A
+            // stub of its own keeps the controller's thread from taking the telegram first.
+            GeniDllStub stub = (GeniDllStub)Activator.CreateInstance(typeof(GeniDllStub), true);
+            byte[] telegram = new byte[300];
+            for (int i = 0; i < telegram.Length; i++)
+            {
+                telegram[i] = 0x27;
+            }
+            stub.TransmitToCu(telegram, telegram.Length);
+            IntPtr buffer = Marshal.AllocHGlobal(telegram.Length);
+            try
+            {
+                Marshal.Copy(new byte[telegram.Length], 0, buffer, telegram.Length);
+                Assert.Equal((uint)stub.MaxTelegramSize, stub.Get(buffer, (uint)stub.MaxTelegramSize));
+                byte[] written = new byte[telegram.Length];
+                Marshal.Copy(buffer, written, 0, written.Length);
+                Assert.Equal(0x27, written[stub.MaxTelegramSize - 1]);
+                Assert.Equal(0, written[stub.MaxTelegramSize]);
+            }
+            finally
+            {
+                Marshal.FreeHGlobal(buffer);
             }
         }
 
