@@ -41,10 +41,10 @@ namespace display_viewer.control
         }
 
         /// <summary>
-        /// Paths not ending in ".mdb" (case-sensitive) leave the table unchanged.
+        /// Paths not ending in ".mdb" (in any case, as the dialog's filter) leave the table unchanged.
         /// </summary>
         private static DataTable GetAlarms(ref DataTable dt, string dbPath) {
-            if (dbPath.EndsWith(".mdb")) {
+            if (dbPath.EndsWith(".mdb", StringComparison.OrdinalIgnoreCase)) {
                 string connectStr = @"Driver={Microsoft Access Driver (*.mdb)};DBQ=" + dbPath;
                 // Only texts with LanguageId 0 are selected; the ID is converted to text with Str.
                 string sql = @"SELECT Str(AlarmDataPoint.ID) AS " + Columns.subject_id

@@ -193,8 +193,8 @@ namespace display_viewer.control
                         return;
                     }
 
-                    // If dbPath does not end in ".mdb", nothing is filled. An empty table is then
-                    // still written to the cache and used from then on.
+                    // If dbPath does not end in ".mdb" (in any case), nothing is filled. An empty
+                    // table is then still written to the cache and used from then on.
                     GetDataPoints(ref dt, dbPath);
 
                     // save the table for future use
@@ -258,18 +258,20 @@ namespace display_viewer.control
 
         private static bool SelectDatabase(ref string dbPath)
         {
-            OpenFileDialog ofd = new OpenFileDialog();
-            // Only an existing .mdb file can be picked, so the later EndsWith(".mdb") check passes
-            // for paths taken from the dialog.
-            ofd.CheckFileExists = true;
-            ofd.Filter = "Access Database (*.mdb)|*.mdb";
-            ofd.Title = "Select Factory.mdb or DisplayFactory.mdb";
-            ofd.Multiselect = false;
-            DialogResult selectionResult = ofd.ShowDialog();
-            if (selectionResult == DialogResult.OK)
+            using (OpenFileDialog ofd = new OpenFileDialog())
             {
-                dbPath = ofd.FileName;
-                return true;
+                // Only an existing .mdb file can be picked, so the later EndsWith(".mdb") check,
+                // which ignores case as the filter does, passes for paths taken from the dialog.
+                ofd.CheckFileExists = true;
+                ofd.Filter = "Access Database (*.mdb)|*.mdb";
+                ofd.Title = "Select Factory.mdb or DisplayFactory.mdb";
+                ofd.Multiselect = false;
+                DialogResult selectionResult = ofd.ShowDialog();
+                if (selectionResult == DialogResult.OK)
+                {
+                    dbPath = ofd.FileName;
+                    return true;
+                }
             }
 
             return false;
@@ -277,9 +279,8 @@ namespace display_viewer.control
 
         private static DataTable GetDataPoints(ref DataTable dt, String dbPath)
         {
-            // The extension check is case-sensitive, so a path ending in ".MDB" returns the table
-            // unfilled and raises no error.
-            if (dbPath.EndsWith(".mdb"))
+            // The extension check ignores case, as the dialog's filter does: ".MDB" is filled too.
+            if (dbPath.EndsWith(".mdb", StringComparison.OrdinalIgnoreCase))
             {
                 String connection = @"Driver={Microsoft Access Driver (*.mdb)};DBQ=" + dbPath;
 
@@ -322,7 +323,7 @@ namespace display_viewer.control
 
         private static DataTable GetAlarms(ref DataTable dt, String dbPath)
         {
-            if (dbPath.EndsWith(".mdb"))
+            if (dbPath.EndsWith(".mdb", StringComparison.OrdinalIgnoreCase))
             {
                 String connection = @"Driver={Microsoft Access Driver (*.mdb)};DBQ=" + dbPath;
 

@@ -73,7 +73,9 @@ namespace display_viewer.control
 		{
 			if (e.Button == MouseButtons.Left || e.Button == MouseButtons.Right)
 			{
-				DataGrid.HitTestInfo hit = mGrid.HitTest(p);
+				// The row under the press point, the centre of the drag box, is the one dragged.
+				DataGrid.HitTestInfo hit = mGrid.HitTest(mMinDistanceRectangle.X + mMinDistanceRectangle.Width / 2,
+					mMinDistanceRectangle.Y + mMinDistanceRectangle.Height / 2);
 				// An empty rectangle means the press was outside a cell, so no drag starts.
 				if (mMinDistanceRectangle != Rectangle.Empty && !mMinDistanceRectangle.Contains(e.X, e.Y))
 				{
@@ -91,7 +93,7 @@ namespace display_viewer.control
 
 					if (indexes.Count == 0)
 					{
-						// With no selection, the row under the pointer is dragged.
+						// With no selection, the row pressed is dragged.
 						indexes.Add(hit.Row);
 					}
 

@@ -694,7 +694,7 @@ namespace display_viewer.control
                 mDisplay.Invoke(new SimpleDelegate(GetControllerValues));
                 mDisplay.Invoke(new SimpleDelegate(ReadMessageFromCu361));
             }
-            catch (InvalidOperationException ex)
+            catch (Exception ex)
             {
                 System.Console.WriteLine("Error: " + ex.Message);
             }
@@ -1078,9 +1078,8 @@ namespace display_viewer.control
             catch (Exception e)
             {
                 System.Console.Out.WriteLine("Failed to update pit with: " + ctrlValues + ". Exception: " + e.Message);
-                // The exception is thrown again, so it reaches GetValuesFromCu361 through Invoke.
-                // That method only catches InvalidOperationException, so other failures escape
-                // from the thread-pool work item.
+                // The exception is thrown again, so it reaches GetValuesFromCu361 through Invoke,
+                // which writes it out and ends this poll.
                 throw e;
             }
             finally

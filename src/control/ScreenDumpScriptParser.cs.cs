@@ -84,7 +84,7 @@ namespace display_viewer.control
 					while ((line = fileReader.ReadLine()) != null)
 					{
 						// Lines starting with "#" and empty lines are skipped and do not clear
-						// firstLine.
+						// firstLine, nor do "@" lines, which save no screen.
 						if (!line.StartsWith("#") && line.Length != 0)
 						{
 							// "<STOP>" ends the script early, but the CSV export below still runs.
@@ -101,7 +101,7 @@ namespace display_viewer.control
 								line = line.Replace("<DATE+LANG>", newString);
 							}
 							ParseLine(line, firstLine);
-							firstLine = false;
+							firstLine = firstLine && line.StartsWith("@");
 						}
 					}
 

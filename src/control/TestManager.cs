@@ -198,11 +198,13 @@ namespace display_viewer.control
                 // block false.
                 int step = -1;
                 int i = 0;
+                // Set only when the loop has run through every step, not on a stop, a failure
+                // with break-on-failure or an exception.
+                bool completed = false;
                 try
                 {
-                    // Set again here because RunSingleStep clears it; the Stop path clears it from
-                    // outside to end the loop.
-                    mTestManager.IsScriptRunning = true;
+                    // RunScript has set the running flag before this thread started; RunSingleStep
+                    // and the Stop path clear it from outside to end the loop.
 
                     // Only rows from the start index onward are reset to Ready, so results of
                     // earlier steps stay visible when resuming mid-script. This walks the table in
@@ -259,6 +261,7 @@ namespace display_viewer.control
                             }
                         }
                     }
+                    completed = true;
                 }
                 catch (System.Exception ex)
                 {
@@ -271,7 +274,7 @@ namespace display_viewer.control
                     mTestManager.IsScriptRunning = false;
                     mCurrentStep = null;
                     // Don't run this event on single step executions
-                    if (mStartAtStepIndex == 0 &&  step == mDv.Table.Rows.Count)
+                    if (completed && mStartAtStepIndex == 0 &&  step == mDv.Table.Rows.Count)
                     {
                         if (OnCompleteScriptRunCompleted != null)
                         {

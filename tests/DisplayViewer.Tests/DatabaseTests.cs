@@ -61,6 +61,39 @@ namespace display_viewer.tests
         }
 
         [Fact]
+        public void DatabaseWhoseExtensionIsUpperCaseLoadsToo()
+        {
+            // The dialog's filter lets a user pick FACTORY.MDB as well as Factory.mdb.
+            string upper = Path.Combine(Folder, "upper");
+            Directory.CreateDirectory(upper);
+            string dbPath = Path.Combine(upper, "FACTORY.MDB");
+            File.Copy(Folder + "Factory.mdb", dbPath, true);
+            File.Delete(Folder + "DataPoints.xml");
+            File.Delete(Folder + "Alarms.xml");
+            int[] counts = Gui.Run(delegate
+            {
+                ComboBox points = new ComboBox();
+                ComboBox alarms = new ComboBox();
+                Form form = new Form();
+                form.Controls.Add(points);
+                form.Controls.Add(alarms);
+                string path = dbPath;
+                ComboBoxLoader.LoadDataPoints(ref points, ref path);
+                ComboBoxLoader.LoadAlarms(ref alarms, ref path);
+                int[] n = new int[] { points.Items.Count, alarms.Items.Count };
+                form.Dispose();
+                return n;
+            });
+            File.Delete(Folder + "DataPoints.xml");
+            File.Delete(Folder + "Alarms.xml");
+            Assert.True(counts[0] > 0, "No data points from FACTORY.MDB.");
+            Assert.Equal(14, counts[1]);
+            DataTable dt = new DataTable();
+            Gui.Call(typeof(AlarmLoader), "GetAlarms", dt, dbPath);
+            Assert.Equal(14, dt.Rows.Count);
+        }
+
+        [Fact]
         public void AlarmLoaderGivesIdsAsAccessStrDoes()
         {
             DataTable dt = new DataTable();
