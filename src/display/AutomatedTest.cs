@@ -81,6 +81,7 @@ namespace display_viewer.display
         /// Support row shifting via drag & drop in table of test steps.
         /// </summary>
         private DragDropTestSteps mDragDrop;
+        private KeyPressFilter mKeyPressFilter;
         private bool mIsScriptChanged;
         private CheckBox cbSaveOnExit;
         private CheckBox cbQuickTest;
@@ -186,7 +187,8 @@ namespace display_viewer.display
             // Register filter that is used to handle keypress events while DataGrid having
             // focus (DataGrid swallows keypress events before the owning form receives it)
             //
-            System.Windows.Forms.Application.AddMessageFilter( new KeyPressFilter(this) );
+            mKeyPressFilter = new KeyPressFilter(this);
+            System.Windows.Forms.Application.AddMessageFilter( mKeyPressFilter );
         }
 
         /// <summary>
@@ -329,6 +331,7 @@ namespace display_viewer.display
         {
             if( disposing )
             {
+                System.Windows.Forms.Application.RemoveMessageFilter( mKeyPressFilter );
                 if( components != null )
                     components.Dispose();
             }
@@ -925,7 +928,7 @@ namespace display_viewer.display
         /// <summary>
         /// Loads a script into subTest in a modal window and runs it from the first step. Returns
         /// Ok unless a step ended Failed or Error. Errors while loading or running are shown in a
-        /// message box, and the status check still runs.
+        /// message box and return Error, as the script did not run.
         /// </summary>
         public TestManager.TestStatus LoadAndRunScript(string pathToScript, AutomatedTest superTest, ref AutomatedTest subTest)
         {
@@ -946,6 +949,7 @@ namespace display_viewer.display
             catch ( Exception e)
             {
                 MessageBox.Show("Failed to run script. " + e.Message);
+                return TestManager.TestStatus.Error;
             }
 
             if (!subTest.IsAnyStepFailed())
@@ -1921,7 +1925,7 @@ namespace display_viewer.display
                         description = ((DataRowView)cbbIo111Selector.SelectedItem).Row["display"].ToString();
 
                     }
-                    else if (cbbKeySelector.SelectedItem != null)
+                    else if (cbbKeySelector.SelectedItem != null && cbbKeySelector.Enabled)
                     {
                         // The key enum unboxes to its int value so it can be stored in the id
                         // column.

@@ -489,6 +489,13 @@ namespace display_viewer.display
                 int thermalSwitch = this.cbIo111ThermalSwitch.Checked ? 1 : 0;
 
                 PCMRDLL.SetIO111Values(ioModule, tmpF, tmpF2, tmpF3, tmpF4, tmpF5, tmpF6, tmpF7, tmpF8, moisture, thermalSwitch);
+
+                // Every box was sent, so each one's Tag is its text and it shows regular again.
+                foreach (TextBox tb in new TextBox[] { tbIo111T, tbIo111Pt100, tbIo111Pt1000, tbIo111Tmb, tbIo111Tsb, tbIo111Wio, tbIo111R, tbIo111V })
+                {
+                    tb.Tag = tb.Text;
+                    tb_TextChanged(tb, EventArgs.Empty);
+                }
             }
             catch (Exception err)
             {

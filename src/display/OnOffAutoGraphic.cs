@@ -44,6 +44,11 @@ namespace display_viewer.display
             {
                 components.Dispose();
             }
+            if (disposing)
+            {
+                mBoldFont.Dispose();
+                mRegularFont.Dispose();
+            }
             base.Dispose(disposing);
         }
 

@@ -158,7 +158,8 @@ namespace display_viewer.display
 				mPumpStates[pumpIndex] = pumpState;
 				mFlowIsEditable[pumpIndex] = !vfdInstalled;
 				// The PumpState value is used as the image index, so the ImageList order must
-				// follow the enum.
+				// follow the enum. Each read of the list gives a new copy; the old one is freed.
+				mPumps[pumpIndex].Dispose();
 				mPumps[pumpIndex] = pumpIcons.Images[(int)pumpState];
 				((Bitmap)mPumps[pumpIndex]).MakeTransparent(pumpIcons.TransparentColor);
 				InvalidatePumpIcon(pumpIndex);
@@ -190,6 +191,7 @@ namespace display_viewer.display
 				mMixerState = value;
 				mShowMixer = !(value==MixerState.NotPresent);
 				// The MixerState value is used as the image index, as for pumps.
+				mMixer.Dispose();
 				mMixer = mixerIcons.Images[(int)value];
 				((Bitmap)mMixer).MakeTransparent(mixerIcons.TransparentColor);
 				// Repaints only the mixer area, so the mixer position must stay fixed.
@@ -366,6 +368,7 @@ namespace display_viewer.display
 					mFswState[index] = state;
 					mFswConfig[index] = config;
 					// The FswState value is used as the image index.
+					mFsw[index].Dispose();
 					mFsw[index] = fswIcons.Images[(int)state];
 					((Bitmap)mFsw[index]).MakeTransparent(fswIcons.TransparentColor);
 					InvalidatePit();
@@ -683,7 +686,7 @@ namespace display_viewer.display
 		}
 
 		private void PaintFloatSwitches(Graphics g, bool paintLabels) {
-			Size fswSize = fswIcons.Images[0].Size;
+			Size fswSize = fswIcons.ImageSize;
 			int yspan = fswSize.Height;
 			// Switches are stacked upward from the pit bottom, evenly over Y_LEVEL_SPAN less one
 			// icon. Example with 32 px icons and 3 switches: step (195-32)/2 = 81, so tops at 273,

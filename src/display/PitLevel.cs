@@ -50,6 +50,7 @@ namespace display_viewer.display
 			set
 			{
 				mVisible = value;
+				CalculateLevel();
 			}
 		}
 

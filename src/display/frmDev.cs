@@ -1378,7 +1378,14 @@ namespace display_viewer.display
         {
             if (this.InvokeRequired)
             {
-                this.Invoke(new SimpleDelegate(this.AutoIncrementSubjectValues));
+                try
+                {
+                    this.Invoke(new SimpleDelegate(this.AutoIncrementSubjectValues));
+                }
+                catch (InvalidOperationException)
+                {
+                    // The form was disposed while this increment waited; there is nothing to do.
+                }
                 return;
             }
             this.AutoIncrementSubjectValues();
@@ -1695,9 +1702,10 @@ namespace display_viewer.display
                     mPreviousScript = mDlgBrowseFile.FileName;
                     if(SelectedLanguageId == -1)
                     {
-                        // With "All languages", the script runs for ids 0 to 23 in turn, with a 5
-                        // s pause between them. This blocks the UI thread for the whole run.
-                        for(int i=0; i <= 23; i++)
+                        // With "All languages", the script runs for every id in the list, 0 to 27,
+                        // in turn, with a 5 s pause between them. This blocks the UI thread for the
+                        // whole run.
+                        for(int i=0; i < cbbLanguages.Items.Count - 1; i++)
                         {
                             control.ScreenDumpScriptParser.GetInstance().ParseScript(mDlgBrowseFile.FileName, i);
                             Thread.Sleep(5000);

@@ -449,16 +449,15 @@ namespace display_viewer.display
         public void SetFrequency( int pumpIndex, bool useFrequency, float frequency )
         {
             NumericUpDown ctrl = GetFixedFlowAndFrequencyControl( pumpIndex );
-            if( useFrequency )
-            {
-                // The control is reused to show the frequency, so the value is written before the
-                // control is disabled; numUpDown_ValueChanged still sees it enabled and stores the
-                // frequency in mFixedPumpFlow as if it were a flow.
-                ctrl.Value = Convert.ToDecimal( frequency );
-            }
             // Disabling the control marks the pump as frequency driven for IsVfdControlled and
             // stops later edits from reaching mFixedPumpFlow.
             ctrl.Enabled = !useFrequency;
+            if( useFrequency )
+            {
+                // The control is reused to show the frequency; it is disabled first, so
+                // numUpDown_ValueChanged does not store the frequency as the pump's flow.
+                ctrl.Value = Convert.ToDecimal( frequency );
+            }
         }
  
         /// <summary>
@@ -871,8 +870,11 @@ namespace display_viewer.display
 
         private void btnRampCreator_Click(object sender, System.EventArgs e)
         {
-            // A new assistant is created on every click; the old one is replaced, and Dispose only
-            // frees the latest.
+            // A new assistant is created on every click; the old one is freed first.
+            if( mDlgRampAssistant != null )
+            {
+                mDlgRampAssistant.Dispose();
+            }
             mDlgRampAssistant = new frmRampAssistant( this );
             mDlgRampAssistant.StartLevel = tbPitLevel.Text;
             // The text boxes pass their values as they stand, in display units, or as "n/a" right
@@ -1039,10 +1041,10 @@ namespace display_viewer.display
 
         private void btnSendSms_Click(object sender, System.EventArgs e)
         {
-            // A message is sent only when it is not the placeholder text and a sender is given;
-            // the placeholder number itself counts as a sender here.
+            // A message is sent only when it is not the placeholder text and a sender other than
+            // the placeholder number is given.
             if( (! tbSMS.Text.Equals( DEFAULT_SMS_MESSAGE ) ) 
-                && tbSendersNo.TextLength > 0 )
+                && tbSendersNo.TextLength > 0 && ! tbSendersNo.Text.Equals( DEFAULT_FROM_NO ) )
             {
                 LogSms( tbSendersNo.Text, "CU 361", tbSMS.Text );
                 PCMRDLL.SendSmsToCu361( tbSMS.Text, tbSendersNo.Text );

@@ -122,6 +122,25 @@ namespace display_viewer.tests
             Assert.Equal(TestManager.TestStatus.Failed, (TestManager.TestStatus)steps.Rows[0]["state"]);
             Assert.Equal("1.5", steps.Rows[0]["getValue"]);
             Assert.Equal(TestManager.TestStatus.Ready, (TestManager.TestStatus)steps.Rows[1]["state"]);
+
+            // A sub script that cannot be loaded never ran: its step ends in Error, not Ok.
+            AutomatedTest missing = Gui.Run(delegate
+            {
+                AutomatedTest t = new AutomatedTest();
+                t.QuickTest = true;
+                Form form = new Form();
+                form.Controls.Add(t);
+                form.Show();
+                Append(t, TestManager.Actions.RunSubScript, 0, Path.Combine(Gui.Folder, "missing.xml"), 0);
+                Append(t, TestManager.Actions.Comment, 0, "after the sub script", 0);
+                Gui.Call(t, "RunScript", 0, false);
+                return t;
+            });
+            Assert.Contains("Failed to load script.", Gui.CloseMessageBox());
+            Assert.Contains("Failed to run script.", Gui.CloseMessageBox());
+            Gui.WaitFor(delegate { return !missing.TestManager.IsScriptRunning; });
+            steps = Gui.Field<DataTable>(missing, "dtTestSteps");
+            Assert.Equal(TestManager.TestStatus.Error, (TestManager.TestStatus)steps.Rows[0]["state"]);
         }
 
         private static TestManager.TestStatus Get(TestActions actions, int id, string arguments)

@@ -98,6 +98,25 @@ namespace display_viewer.tests
         }
 
         [Fact]
+        public void LevelLineSetWhileHiddenIsPlacedWhenShown()
+        {
+            int[] ys = Gui.Run(delegate
+            {
+                PitGraphic shownFirst = new PitGraphic();
+                shownFirst.PitDepth = 4;
+                shownFirst.ShowHighLevel = true;
+                shownFirst.HighLevel = 2;
+                PitGraphic shownLast = new PitGraphic();
+                shownLast.PitDepth = 4;
+                shownLast.HighLevel = 2;
+                shownLast.ShowHighLevel = true;
+                return new int[] { Gui.Field<PitLevel[]>(shownFirst, "mLevels")[1].Y, Gui.Field<PitLevel[]>(shownLast, "mLevels")[1].Y };
+            });
+            Assert.True(ys[0] > 0);
+            Assert.Equal(ys[0], ys[1]);
+        }
+
+        [Fact]
         public void OnOffAutoSwitchSetsThePumpInputs()
         {
             frmPit pit = mPit;
@@ -131,6 +150,7 @@ namespace display_viewer.tests
             frmPit pit = mPit;
             RichTextBox log = Gui.Run(delegate
             {
+                Gui.Field<TextBox>(pit, "tbSendersNo").Text = "12345678";
                 Gui.Field<TextBox>(pit, "tbSMS").Text = "Status";
                 Gui.Call(pit, "btnSendSms_Click", null, EventArgs.Empty);
                 Gui.Field<TextBox>(pit, "tbSMS").Text = "<Enter a message to CU 361>";
