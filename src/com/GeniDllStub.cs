@@ -132,14 +132,14 @@ namespace display_viewer.com
 						// is held in mLastGeniTypeFromCu.
 						if (mRxBuf.Count >= telegramLen - 1)
 						{
-							buffer.SetValue(mLastGeniTypeFromCu, 0);
+							buffer[0] = mLastGeniTypeFromCu;
 							mLastGeniTypeFromCu = GENITYPE_NOT_FOUND;
 
 							i = 1;
 							while (mRxBuf.Count > 0 && i < telegramLen)
 							{
 								byte value = (byte)mRxBuf.Dequeue();
-								buffer.SetValue(value, i++);
+								buffer[i++] = value;
 							}
 						}
 					}

@@ -1,8 +1,6 @@
 using System;
 using System.Windows.Forms;
 using System.Threading;
-using display_viewer.com;
-using System.Net.Sockets;
 
 namespace display_viewer.com
 {

@@ -1,6 +1,4 @@
 using System;
-using System.Windows.Forms;
-using display_viewer.display;
 
 namespace display_viewer.com
 {
@@ -63,7 +61,7 @@ namespace display_viewer.com
             int frameLength = (geniBytes[0] << 8) + geniBytes[1];
             if (strippedIndex < 7 || frameLength < 7 || frameLength + 2 > strippedIndex)
                 return;
-            mCurrentDataType = (byte) geniBytes[6];
+            mCurrentDataType = geniBytes[6];
             // Each early return here sets only the error code and data type, and no data is sent
             // to the controller.
             if ((geniBytes[2] & FLAGS_RES) > 0)
@@ -84,7 +82,7 @@ namespace display_viewer.com
             UInt16 msgCrc = (UInt16)((geniBytes[7 + dataLength] << 8) + geniBytes[8 + dataLength]);
             // The CRC covers flags through the end of the data (dataLength + 5 bytes from index 2)
             // and is sent inverted. A mismatch drops the telegram silently.
-            UInt16 calcCrc = (UInt16)~GeniCrcUtil.Calc(geniBytes, 2, (int)(dataLength + 5));
+            UInt16 calcCrc = (UInt16)~GeniCrcUtil.Calc(geniBytes, 2, dataLength + 5);
             if (msgCrc == calcCrc)
             {
                 byte[] dataBytes = new byte[dataLength];
@@ -129,7 +127,7 @@ namespace display_viewer.com
             dataToCommonAnPlc[1] = START_OF_HEADING;
             dataToCommonAnPlc[2] = (byte)((geniTgmLength + 7) >> 8);
             dataToCommonAnPlc[3] = (byte)((geniTgmLength + 7) & 255);
-            dataToCommonAnPlc[4] = (byte)FLAGS_RES;
+            dataToCommonAnPlc[4] = FLAGS_RES;
             dataToCommonAnPlc[5] = (byte)((mCurrentTransactionId & 0xff00) >> 8);
             dataToCommonAnPlc[6] = (byte)(mCurrentTransactionId & 0x00ff);
             dataToCommonAnPlc[7] = mCurrentError;

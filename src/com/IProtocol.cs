@@ -1,5 +1,3 @@
-using display_viewer.display;
-
 namespace display_viewer.com
 {
     /// <summary>

@@ -188,7 +188,7 @@ namespace display_viewer.com
         public static extern void DumpDeveloperDisplays();
 
         [DllImport(@"PCMR.dll")]
-        public static extern int SetSubjectValue(int subjectId, byte[] uft8EncodedValue);
+        public static extern int SetSubjectValue(int subjectId, byte[] utf8EncodedValue);
 
         [DllImport(@"PCMR.dll")]
         public static extern void SelectListViewItem(int index);
@@ -206,7 +206,7 @@ namespace display_viewer.com
         public static extern void SetAiValueInPercent(int index, float valueInPercent);
 
         [DllImport(@"PCMR.dll")]
-        public static extern void SetAiValueInInternalUnit(int index, float valueInIntervalUnit);
+        public static extern void SetAiValueInInternalUnit(int index, float valueInInternalUnit);
 
         [DllImport(@"PCMR.dll")]
         public static extern void SendSmsToCu361(string message, string fromNumber);
@@ -278,7 +278,7 @@ namespace display_viewer.com
         [DllImport(@"PCMR.dll")]
         public static extern IntPtr GetIO111Values(int moduleNo);
        
-      [DllImport(@"PCMR.dll", EntryPoint = "TestGSM388Conversion")]
+      [DllImport(@"PCMR.dll")]
       public static extern int TestGSM388Conversion(string filename);
 
       #endregion

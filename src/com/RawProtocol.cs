@@ -29,7 +29,7 @@ namespace display_viewer.com
 				{
 					// Part of the received data is for another command, split into real size telegram.
 					int NextCommandIndex = 0;
-					int CmdSize = (byte)data[1] + 4;
+					int CmdSize = data[1] + 4;
 					int TotalCmdSize = noOfBytes;
 					// A trailing partial telegram, shorter than its declared size, is dropped.
 					while (TotalCmdSize > 0 && CmdSize <= TotalCmdSize)
@@ -41,7 +41,7 @@ namespace display_viewer.com
 						if (TotalCmdSize > 0)
 						{
 							NextCommandIndex += CmdSize;
-							CmdSize = (byte)data[NextCommandIndex+1] + 4;
+							CmdSize = data[NextCommandIndex+1] + 4;
 							// A zero length byte marks padding, so the rest of the packet is
 							// ignored.
 							if (CmdSize == 4)
