@@ -1,9 +1,7 @@
 using System;
 using System.Data;
 using System.Data.Odbc;
-using System.IO;
 using System.Windows.Forms;
-using display_viewer.com;
 
 namespace display_viewer.control
 {

@@ -382,7 +382,7 @@ namespace display_viewer.control
 				// This is the old datarow to copy
 				object[] row = ((DataView)source.DataSource)[fromIndex].Row.ItemArray;
 
-				row[0] = (int)(hitIndex);                   // New step 'No'
+				row[0] = hitIndex;                   // New step 'No'
 				// Copied steps are reset to Ready, so an earlier result is never carried over.
 				row[3] = TestManager.TestStatus.Ready;		// Test status
 
@@ -390,7 +390,7 @@ namespace display_viewer.control
 			}
 			else
 			{
-				mView[fromIndex].Row[0] = (int)hitIndex;    // Change step 'No'
+				mView[fromIndex].Row[0] = hitIndex;    // Change step 'No'
 			}
 			ResetStepNumbers();             // Renumber all steps in sequence
 		}

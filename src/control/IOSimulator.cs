@@ -296,16 +296,16 @@ namespace display_viewer.control
             }
         }
 
-        public void SetAiValueInInternalUnit(int index, float valueInIntervalUnit)
+        public void SetAiValueInInternalUnit(int index, float valueInInternalUnit)
         {
             if (index >= 0)
             {
-                PCMRDLL.SetAiValueInInternalUnit(index, valueInIntervalUnit);
+                PCMRDLL.SetAiValueInInternalUnit(index, valueInInternalUnit);
             }
 
         }
 
-        public void SetIo111ValueInInternalUnit(Io111Module no, Io111Function func, float valueInIntervalUnit)
+        public void SetIo111ValueInInternalUnit(Io111Module no, Io111Function func, float valueInInternalUnit)
         {
             // Ten slots, one per argument of SetIO111Values after the module number; a func whose
             // int value is 10 or more sets no slot, so all ten go out as -1.
@@ -316,7 +316,7 @@ namespace display_viewer.control
             {
                 if (i == (int)func)
                 {
-                    data[i] = valueInIntervalUnit;
+                    data[i] = valueInInternalUnit;
                 }
                 else
                 {

@@ -110,12 +110,12 @@ namespace display_viewer.control
             float opModePump5 = PCMRDLL.GetSubjectValueAsFloat(SUBJECT_ID_OPERATION_MODE_PUMP_5_DI);
             float opModePump6 = PCMRDLL.GetSubjectValueAsFloat(SUBJECT_ID_OPERATION_MODE_PUMP_6_DI);
 
-            mDisplay.SetOOAState(0, (PumpOperationMode)((int)opModePump1));
-            mDisplay.SetOOAState(1, (PumpOperationMode)((int)opModePump2));
-            mDisplay.SetOOAState(2, (PumpOperationMode)((int)opModePump3));
-            mDisplay.SetOOAState(3, (PumpOperationMode)((int)opModePump4));
-            mDisplay.SetOOAState(4, (PumpOperationMode)((int)opModePump5));
-            mDisplay.SetOOAState(5, (PumpOperationMode)((int)opModePump6));
+            mDisplay.SetOOAState(PumpType.Pump1, (PumpOperationMode)((int)opModePump1));
+            mDisplay.SetOOAState(PumpType.Pump2, (PumpOperationMode)((int)opModePump2));
+            mDisplay.SetOOAState(PumpType.Pump3, (PumpOperationMode)((int)opModePump3));
+            mDisplay.SetOOAState(PumpType.Pump4, (PumpOperationMode)((int)opModePump4));
+            mDisplay.SetOOAState(PumpType.Pump5, (PumpOperationMode)((int)opModePump5));
+            mDisplay.SetOOAState(PumpType.Pump6, (PumpOperationMode)((int)opModePump6));
 
             // Write subjects for simulator calculations - must be done before starting the simulation
             NumberFormatInfo nfi = NumberFormatInfo.InvariantInfo;
@@ -166,7 +166,7 @@ namespace display_viewer.control
         public void PauseSimulation()
         {
             // Stop periodic call to transmit simulator values to CU361
-            mTimerSet.Change(-1, -1);
+            mTimerSet.Change(Timeout.Infinite, Timeout.Infinite);
             mIsRunning = false;
 
             mDisplay.Pit.FlowInInletPipe = false;
@@ -228,27 +228,27 @@ namespace display_viewer.control
 
             switch (pumpIndex)
             {
-                case 0:
+                case PumpType.Pump1:
                     autoManIndex = mIoSimulator.GetDI(DiFunction.AutoManPump1);
                     onOffIndex = mIoSimulator.GetDI(DiFunction.OnOffPump1);
                     break;
-                case 1:
+                case PumpType.Pump2:
                     autoManIndex = mIoSimulator.GetDI(DiFunction.AutoManPump2);
                     onOffIndex = mIoSimulator.GetDI(DiFunction.OnOffPump2);
                     break;
-                case 2:
+                case PumpType.Pump3:
                     autoManIndex = mIoSimulator.GetDI(DiFunction.AutoManPump3);
                     onOffIndex = mIoSimulator.GetDI(DiFunction.OnOffPump3);
                     break;
-                case 3:
+                case PumpType.Pump4:
                     autoManIndex = mIoSimulator.GetDI(DiFunction.AutoManPump4);
                     onOffIndex = mIoSimulator.GetDI(DiFunction.OnOffPump4);
                     break;
-                case 4:
+                case PumpType.Pump5:
                     autoManIndex = mIoSimulator.GetDI(DiFunction.AutoManPump5);
                     onOffIndex = mIoSimulator.GetDI(DiFunction.OnOffPump5);
                     break;
-                case 5:
+                case PumpType.Pump6:
                     autoManIndex = mIoSimulator.GetDI(DiFunction.AutoManPump6);
                     onOffIndex = mIoSimulator.GetDI(DiFunction.OnOffPump6);
                     break;
@@ -366,7 +366,7 @@ namespace display_viewer.control
                 volumePerUnitDepth = 1f;
             }
             float flowIn = (float)mDisplay.InletFlow;
-            mDisplay.Pit.FlowInInletPipe = flowIn > 0 ? true : false;
+            mDisplay.Pit.FlowInInletPipe = flowIn > 0;
             // Inlet flow is taken per hour, divided by 3600 to get per second, then by the volume
             // per unit of depth and scaled to one poll tick. Example: 36 per hour into a pit of 10
             // volume and 2 depth (5 per unit of depth) over 500 ms raises the level by 36 / 3600 /
@@ -561,7 +561,7 @@ namespace display_viewer.control
         {
             // The level is given as a percent of pit depth. A pit depth of 0 gives infinity or NaN
             // here, and then every comparison below follows from that.
-            float currentPitLevel = 100 * (float)mLevel / mDisplay.PitDepth;
+            float currentPitLevel = 100 * mLevel / mDisplay.PitDepth;
             int noOfFloatSwitches = mDisplay.Pit.NoOfFloatSwitches;
 
             int[] diFloats = new int[] { mIoSimulator.GetDI(DiFunction.FloatSwitch1),
@@ -711,27 +711,27 @@ namespace display_viewer.control
 
                 int autoManDi = mIoSimulator.GetDI(DiFunction.AutoManPump1);
                 int onOffDi = mIoSimulator.GetDI(DiFunction.OnOffPump1);
-                mDisplay.OnOffAutoSwitchEnabled(0, autoManDi != -1 && onOffDi != -1);
+                mDisplay.OnOffAutoSwitchEnabled(PumpType.Pump1, autoManDi != -1 && onOffDi != -1);
 
                 autoManDi = mIoSimulator.GetDI(DiFunction.AutoManPump2);
                 onOffDi = mIoSimulator.GetDI(DiFunction.OnOffPump2);
-                mDisplay.OnOffAutoSwitchEnabled(1, autoManDi != -1 && onOffDi != -1);
+                mDisplay.OnOffAutoSwitchEnabled(PumpType.Pump2, autoManDi != -1 && onOffDi != -1);
 
                 autoManDi = mIoSimulator.GetDI(DiFunction.AutoManPump3);
                 onOffDi = mIoSimulator.GetDI(DiFunction.OnOffPump3);
-                mDisplay.OnOffAutoSwitchEnabled(2, autoManDi != -1 && onOffDi != -1);
+                mDisplay.OnOffAutoSwitchEnabled(PumpType.Pump3, autoManDi != -1 && onOffDi != -1);
 
                 autoManDi = mIoSimulator.GetDI(DiFunction.AutoManPump4);
                 onOffDi = mIoSimulator.GetDI(DiFunction.OnOffPump4);
-                mDisplay.OnOffAutoSwitchEnabled(3, autoManDi != -1 && onOffDi != -1);
+                mDisplay.OnOffAutoSwitchEnabled(PumpType.Pump4, autoManDi != -1 && onOffDi != -1);
 
                 autoManDi = mIoSimulator.GetDI(DiFunction.AutoManPump5);
                 onOffDi = mIoSimulator.GetDI(DiFunction.OnOffPump5);
-                mDisplay.OnOffAutoSwitchEnabled(4, autoManDi != -1 && onOffDi != -1);
+                mDisplay.OnOffAutoSwitchEnabled(PumpType.Pump5, autoManDi != -1 && onOffDi != -1);
 
                 autoManDi = mIoSimulator.GetDI(DiFunction.AutoManPump6);
                 onOffDi = mIoSimulator.GetDI(DiFunction.OnOffPump6);
-                mDisplay.OnOffAutoSwitchEnabled(5, autoManDi != -1 && onOffDi != -1);
+                mDisplay.OnOffAutoSwitchEnabled(PumpType.Pump6, autoManDi != -1 && onOffDi != -1);
              }
             catch (Exception e)
             {
@@ -847,24 +847,24 @@ namespace display_viewer.control
                 Marshal.FreeBSTR(IntPointer);
 
                 string anString = receivedAn.Replace('.', ',');
-                string[] FSV = anString.Split(';');
+                string[] AIs = anString.Split(';');
 
                 DataTable temp = mDisplay.AnalogInputs.Clone();
                 bool update = false;
 
                 // AI values come in triples, with the text of value and unit in the third field.
-                int noOfInputs = FSV.Length / 3;
+                int noOfInputs = AIs.Length / 3;
                 for (int i = 0; i < noOfInputs; i++)
                 {
                     // A stray 'Â' is removed; it shows up when a UTF-8 degree sign is read as
                     // ANSI.
-                    string unitAndValue = FSV[3 * i + 2].Replace("Â", "");
+                    string unitAndValue = AIs[3 * i + 2].Replace("Â", "");
                     unitAndValue = UnitConverter.ConvertWithUnit(unitAndValue);
                     DataRow row = temp.Rows.Add(i,
                         Texts.GetAIName(i),
-                        Texts.GetAIFunction(int.Parse(FSV[3 * i + 1])),
+                        Texts.GetAIFunction(int.Parse(AIs[3 * i + 1])),
                         unitAndValue,
-                        int.Parse(FSV[3 * i + 1]));  // Used for UA test
+                        int.Parse(AIs[3 * i + 1]));  // Used for UA test
 
                     if (!update)
                     {
@@ -901,10 +901,10 @@ namespace display_viewer.control
                         // The subject name sits between the "SMS;" prefix and the next ';'. If
                         // that ';' is missing, IndexOf returns -1, Substring throws, and the catch
                         // below logs the error.
-                        int subjNameLeng = sms.IndexOf(";", SMS_PREFIX.Length);
+                        int subjectNameEnd = sms.IndexOf(";", SMS_PREFIX.Length);
 
-                        string subjectName = sms.Substring(SMS_PREFIX.Length, subjNameLeng - SMS_PREFIX.Length);
-                        string message = sms.Remove(0, subjNameLeng + 1);
+                        string subjectName = sms.Substring(SMS_PREFIX.Length, subjectNameEnd - SMS_PREFIX.Length);
+                        string message = sms.Remove(0, subjectNameEnd + 1);
                         message = message.Replace("Â", "");
                         mDisplay.LogSms("CU 361", subjectName, message);                        
                     } 
@@ -997,8 +997,7 @@ namespace display_viewer.control
                 float freq = float.Parse(dSVs[++index], nfi);
                 // A negative frequency value marks a pump without a VFD; 0 and above counts as
                 // installed.
-                bool instlled = freq >= 0;
-                values.VfdInstalled[i] = instlled;
+                values.VfdInstalled[i] = freq >= 0;
                 values.VfdFrequency[i] = freq;
             }
             return values;

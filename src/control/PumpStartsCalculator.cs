@@ -343,7 +343,7 @@ namespace display_viewer.control
 		/// </summary>
 		private bool LoadInletProfile(DailyInletProfile profile, ref ArrayList profileValues)
 		{
-			OdbcConnection mXlsConnection = null;
+			OdbcConnection xlsConnection = null;
 
 			try
 			{
@@ -371,9 +371,9 @@ namespace display_viewer.control
 				}
 
 				// The relative file path is resolved against the process working directory.
-				mXlsConnection = new OdbcConnection("Driver=MICROSOFT EXCEL DRIVER (*.XLS);DBQ=GroData.xls");
-				mXlsConnection.Open();
-				OdbcCommand cmd = new OdbcCommand(sql, mXlsConnection);
+				xlsConnection = new OdbcConnection("Driver=MICROSOFT EXCEL DRIVER (*.XLS);DBQ=GroData.xls");
+				xlsConnection.Open();
+				OdbcCommand cmd = new OdbcCommand(sql, xlsConnection);
 				OdbcDataReader data = cmd.ExecuteReader();
 				if (data.HasRows)
 				{
@@ -390,9 +390,9 @@ namespace display_viewer.control
 			}
 			finally
 			{
-				if (mXlsConnection != null && mXlsConnection.State == ConnectionState.Open)
+				if (xlsConnection != null && xlsConnection.State == ConnectionState.Open)
 				{
-					mXlsConnection.Close();
+					xlsConnection.Close();
 				}
 			}
 

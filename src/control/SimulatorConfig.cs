@@ -117,7 +117,7 @@ namespace display_viewer.control
             if (setting.IndexOf(';')!=-1)
                 code = (Settings)int.Parse(setting.Substring(0, setting.IndexOf(';')));
 
-            decimal level = 0;
+            decimal number = 0;
             PumpOperationMode state = PumpOperationMode.Auto;
             switch (code)
             {
@@ -131,7 +131,7 @@ namespace display_viewer.control
                 case Settings.FlowPump4:
                 case Settings.FlowPump5:
                 case Settings.FlowPump6:
-                    level = decimal.Parse(value.Replace(',', '.'), System.Globalization.NumberFormatInfo.InvariantInfo);
+                    number = decimal.Parse(value.Replace(',', '.'), System.Globalization.NumberFormatInfo.InvariantInfo);
                     break;
                 case Settings.OoaPump1:
                 case Settings.OoaPump2:
@@ -147,17 +147,17 @@ namespace display_viewer.control
 
             switch (code)
             {
-                case Settings.Volume: mSimulator.PitDisplay.StartVolume = level; break;
-                case Settings.Depth: mSimulator.PitDisplay.StartDepth = level; break;
-                case Settings.Level: mSimulator.PitDisplay.StartLevel = level; break;
-                case Settings.FlowInlet: mSimulator.PitDisplay.InletFlow = level; break;
+                case Settings.Volume: mSimulator.PitDisplay.StartVolume = number; break;
+                case Settings.Depth: mSimulator.PitDisplay.StartDepth = number; break;
+                case Settings.Level: mSimulator.PitDisplay.StartLevel = number; break;
+                case Settings.FlowInlet: mSimulator.PitDisplay.InletFlow = number; break;
 
-                case Settings.FlowPump1: mSimulator.PitDisplay.SetFixedPumpFlow(PitCtrl.PumpType.Pump1, level); break;
-                case Settings.FlowPump2: mSimulator.PitDisplay.SetFixedPumpFlow(PitCtrl.PumpType.Pump2, level); break;
-                case Settings.FlowPump3: mSimulator.PitDisplay.SetFixedPumpFlow(PitCtrl.PumpType.Pump3, level); break;
-                case Settings.FlowPump4: mSimulator.PitDisplay.SetFixedPumpFlow(PitCtrl.PumpType.Pump4, level); break;
-                case Settings.FlowPump5: mSimulator.PitDisplay.SetFixedPumpFlow(PitCtrl.PumpType.Pump5, level); break;
-                case Settings.FlowPump6: mSimulator.PitDisplay.SetFixedPumpFlow(PitCtrl.PumpType.Pump6, level); break;
+                case Settings.FlowPump1: mSimulator.PitDisplay.SetFixedPumpFlow(PitCtrl.PumpType.Pump1, number); break;
+                case Settings.FlowPump2: mSimulator.PitDisplay.SetFixedPumpFlow(PitCtrl.PumpType.Pump2, number); break;
+                case Settings.FlowPump3: mSimulator.PitDisplay.SetFixedPumpFlow(PitCtrl.PumpType.Pump3, number); break;
+                case Settings.FlowPump4: mSimulator.PitDisplay.SetFixedPumpFlow(PitCtrl.PumpType.Pump4, number); break;
+                case Settings.FlowPump5: mSimulator.PitDisplay.SetFixedPumpFlow(PitCtrl.PumpType.Pump5, number); break;
+                case Settings.FlowPump6: mSimulator.PitDisplay.SetFixedPumpFlow(PitCtrl.PumpType.Pump6, number); break;
 
                 case Settings.OoaPump1: mSimulator.PitDisplay.SetOOAState(PitCtrl.PumpType.Pump1, state); break;
                 case Settings.OoaPump2: mSimulator.PitDisplay.SetOOAState(PitCtrl.PumpType.Pump2, state); break;

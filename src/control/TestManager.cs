@@ -2,7 +2,6 @@ using System;
 using System.Threading;
 
 using System.Data;          // For DataTable
-using System.ComponentModel;
 using System.Windows.Forms; // For Message Box
 
 using display_viewer.display;
@@ -373,14 +372,14 @@ namespace display_viewer.control
                         // The id packs two numbers as source*100 + datapoint, for example 1234
                         // gives source 12 and datapoint 34. The datapoint part is therefore 0 to
                         // 99.
-                        int sourceNo = (int)id / 100;
-                        int dataPointNo = (int)id - sourceNo * 100;
+                        int sourceNo = id / 100;
+                        int dataPointNo = id - sourceNo * 100;
                         status = mTestImpl.GetIO111Value(sourceNo, dataPointNo, arguments, timeout, ref getValue);
                         goto case Actions.Comment;
 
                     case Actions.SetIO111Value:
-                        int sourceNo1 = (int)id / 100;
-                        int dataPointNo1 = (int)id - sourceNo1 * 100;
+                        int sourceNo1 = id / 100;
+                        int dataPointNo1 = id - sourceNo1 * 100;
                         status = mTestImpl.SetIO111Value(sourceNo1, dataPointNo1 , arguments);
                         goto case Actions.Comment;
                   case Actions.ForceAlarm:

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Windows.Forms;
 using System.Threading;
 using System.Text;
 using System.Runtime.InteropServices;
@@ -263,25 +262,25 @@ namespace display_viewer.control
 			{
 				
 				case "up":
-					keyCode = 17; 
+					keyCode = (int)TestManager.CuKeys.Up;
 					break;
 				case "down":
-					keyCode = 19; 
+					keyCode = (int)TestManager.CuKeys.Down;
 					break;
 				case "home":
-					keyCode = 23; 
+					keyCode = (int)TestManager.CuKeys.Home;
 					break;
 				case "ok":
-					keyCode = 13; 
+					keyCode = (int)TestManager.CuKeys.Ok;
 					break;
 				case "esc":
-					keyCode = 27; 
+					keyCode = (int)TestManager.CuKeys.Esc;
 					break;
 				case "right":
-					keyCode = 18; 
+					keyCode = (int)TestManager.CuKeys.Next;
 					break;
 				case "help":
-					keyCode = 63; 
+					keyCode = (int)TestManager.CuKeys.Question;
 					break;
 				case "plus":
 					keyCode = '+';
