@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.ComponentModel;
 using System.Drawing;
-using System.IO;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using System.Data;
@@ -1320,7 +1319,7 @@ namespace display_viewer.display
             btnStopOrRun.Text = (mTestManager.IsScriptRunning) ? "Stop" : "Run";
         }
 
-        void UpdateButtonAvailablilty()
+        void UpdateButtonAvailability()
         {
             // "Selected" here means the table holds at least one row; "focused" also needs a
             // current row.
@@ -1513,7 +1512,7 @@ namespace display_viewer.display
             {
                 // Restart always runs from the first row.
                 RunScript(0, false);
-                UpdateButtonAvailablilty();
+                UpdateButtonAvailability();
             }
             catch (Exception ex)
             {
@@ -1594,7 +1593,7 @@ namespace display_viewer.display
                     // captions before the run starts at the focused row.
                     Pause = false;
                     RunScript(dgTest.CurrentRowIndex, false);
-                    UpdateButtonAvailablilty();
+                    UpdateButtonAvailability();
                     UpdateStopOrRunButtonText();
                 }
             }
@@ -1632,7 +1631,7 @@ namespace display_viewer.display
 
             // Refreshed last so the buttons and inputs reflect any reloaded rows and restored
             // values.
-            UpdateButtonAvailablilty();
+            UpdateButtonAvailability();
 
             UpdateStepInputControls();
         }
@@ -1656,7 +1655,7 @@ namespace display_viewer.display
 
         private void dgTest_CurrentCellChanged(object sender, EventArgs e)
         {
-            UpdateButtonAvailablilty();
+            UpdateButtonAvailability();
         }
 
         private void dvTest_ListChanged(object sender, ListChangedEventArgs e)
@@ -1682,7 +1681,7 @@ namespace display_viewer.display
             // must clear it afterwards.
             mIsScriptChanged = true;
 
-            UpdateButtonAvailablilty();
+            UpdateButtonAvailability();
         }
 
         void mTestManager_OnScriptExecutionPaused(bool isPaused)
@@ -1728,7 +1727,7 @@ namespace display_viewer.display
             }
             else
             {
-                UpdateButtonAvailablilty();
+                UpdateButtonAvailability();
 
                 UpdateStopOrRunButtonText();
             }
@@ -1760,7 +1759,7 @@ namespace display_viewer.display
                 mTestManager.AppendStep(ref dtTestSteps,
                     TestManager.Actions.TestReport,
                     desc,
-                    - 1, // keyplay isn't used for test report - just use -1 to indicate this
+                    - 1, // the id isn't used for test report - just use -1 to indicate this
                     "",
                     0);
             }
@@ -1782,7 +1781,7 @@ namespace display_viewer.display
         {
             UpdateStepInputControls();
 
-            UpdateButtonAvailablilty();
+            UpdateButtonAvailability();
         }
 
         private void cbBreakOnFailure_CheckedChanged(object sender, System.EventArgs e)
@@ -1805,11 +1804,11 @@ namespace display_viewer.display
                 // step into the input controls. Shift+Insert, or Ctrl+V, applies the inputs to the
                 // focused step. Delete removes the selected rows. All three apply only while the
                 // grid has focus.
-                if (key == Keys.Insert && !shiftDown || (key == Keys.C && ctrlDown != false))
+                if (key == Keys.Insert && !shiftDown || (key == Keys.C && ctrlDown))
                 {
                     LoadInputControlValuesFromCurrentRow();
                 }
-                else if (key == Keys.Insert && shiftDown != false || (key == Keys.V && ctrlDown != false))
+                else if (key == Keys.Insert && shiftDown || (key == Keys.V && ctrlDown))
                 {
                     btnChange.PerformClick();
                 }
@@ -1874,7 +1873,7 @@ namespace display_viewer.display
                 {
                     TestManager.Actions action = (TestManager.Actions)cbbAction.SelectedItem;
                     string description = "";
-                    int keyPlay = -1;
+                    int id = -1;
                     int timeout = 0;
 
                     // A disabled or blank timeout stays 0. Non-numeric text makes int.Parse throw;
@@ -1889,7 +1888,7 @@ namespace display_viewer.display
                     // action.
                     if (cbbDpSelector.SelectedValue != null && cbbDpSelector.SelectedValue != DBNull.Value && cbbDpSelector.Enabled)
                     {
-                        keyPlay = (int)cbbDpSelector.SelectedValue;
+                        id = (int)cbbDpSelector.SelectedValue;
                         // Data points take their text from the "name" column; the other selectors
                         // use "display".
                         description = ((DataRowView)cbbDpSelector.SelectedItem).Row["name"].ToString();
@@ -1897,31 +1896,31 @@ namespace display_viewer.display
                     }
                     else if (cbbAlarmSelector.SelectedValue != null && cbbAlarmSelector.SelectedValue != DBNull.Value && cbbAlarmSelector.Enabled)
                     {
-                        keyPlay = (int)cbbAlarmSelector.SelectedValue;
+                        id = (int)cbbAlarmSelector.SelectedValue;
                         description = ((DataRowView)cbbAlarmSelector.SelectedItem).Row["display"].ToString();
                         
                     }
                     else if (cbbAiSelector.SelectedValue != null && cbbAiSelector.SelectedValue != DBNull.Value && cbbAiSelector.Enabled)
                     {
-                        keyPlay = (int)cbbAiSelector.SelectedValue;
+                        id = (int)cbbAiSelector.SelectedValue;
                         description = ((DataRowView)cbbAiSelector.SelectedItem).Row["display"].ToString();
                         
                     }
                     else if (cbbDiSelector.SelectedValue != null && cbbDiSelector.SelectedValue != DBNull.Value && cbbDiSelector.Enabled)
                     {
-                        keyPlay = (int)cbbDiSelector.SelectedValue;
+                        id = (int)cbbDiSelector.SelectedValue;
                         description = ((DataRowView)cbbDiSelector.SelectedItem).Row["display"].ToString();
                         
                     }
                     else if (cbbDoSelector.SelectedValue != null && cbbDoSelector.SelectedValue != DBNull.Value && cbbDoSelector.Enabled)
                     {
-                        keyPlay = (int)cbbDoSelector.SelectedValue;
+                        id = (int)cbbDoSelector.SelectedValue;
                         description = ((DataRowView)cbbDoSelector.SelectedItem).Row["display"].ToString();
                         
                     }
                     else if (cbbIo111Selector.SelectedValue != null && cbbIo111Selector.SelectedValue != DBNull.Value && cbbIo111Selector.Enabled)
                     {
-                        keyPlay = (int)cbbIo111Selector.SelectedValue;
+                        id = (int)cbbIo111Selector.SelectedValue;
                         description = ((DataRowView)cbbIo111Selector.SelectedItem).Row["display"].ToString();
 
                     }
@@ -1929,14 +1928,14 @@ namespace display_viewer.display
                     {
                         // The key enum unboxes to its int value so it can be stored in the id
                         // column.
-                        keyPlay = (int)cbbKeySelector.SelectedItem;
+                        id = (int)cbbKeySelector.SelectedItem;
                     }
 
                     string arguments = tbValue.Text;
                     if (dr == null)
                     {
                         // append step to existing steps
-                        mTestManager.AppendStep(ref dtTestSteps, action, description, keyPlay, arguments, timeout);
+                        mTestManager.AppendStep(ref dtTestSteps, action, description, id, arguments, timeout);
                     }
                     else
                     {
@@ -1944,8 +1943,8 @@ namespace display_viewer.display
                         dr[1] = action;
                         // Columns 0 (no) and 3 (state) are kept; the description is rebuilt from
                         // the action, the selector text and the arguments.
-                        dr[2] = mTestManager.GetDescription(action, description, arguments, keyPlay);
-                        dr[5] = keyPlay;
+                        dr[2] = mTestManager.GetDescription(action, description, arguments, id);
+                        dr[5] = id;
                         dr[4] = arguments;
                         dr[6] = timeout;
                         // Reset to the column's default, because a value read before the change no
@@ -1968,7 +1967,7 @@ namespace display_viewer.display
         {
             try
             {
-                ArrayList a = new ArrayList();
+                ArrayList indexes = new ArrayList();
                 // Indexes are gathered from the last row down, so the deletes below run highest
                 // first. Each removal then leaves the lower pending indexes pointing at the same
                 // rows. Collecting them in ascending order would shift the later targets after the
@@ -1977,25 +1976,25 @@ namespace display_viewer.display
                 {
                     if (dgTest.IsSelected(i))
                     {
-                        a.Add(i);
+                        indexes.Add(i);
                     }
                 }
 
                 // Without a multi-row selection, only the focused row is removed.
-                if (a.Count == 0 && dgTest.CurrentRowIndex >= 0)
+                if (indexes.Count == 0 && dgTest.CurrentRowIndex >= 0)
                 {
                     // no multiselect - just one focused row
-                    a.Add(dgTest.CurrentRowIndex);
+                    indexes.Add(dgTest.CurrentRowIndex);
                 }
 
-                if (a.Count > 0)
+                if (indexes.Count > 0)
                 {
                     // The view is built with AllowDelete false, so the grid cannot remove rows on
                     // its own. Deleting is allowed only for this loop, and the finally block turns
                     // it off again even when a delete throws.
                     dvTest.AllowDelete = true;
 
-                    foreach (int index in a)
+                    foreach (int index in indexes)
                     {
                         try
                         {
@@ -2034,10 +2033,10 @@ namespace display_viewer.display
             // make sure table sorting is resetted to "step no" (clicking another column will have mixed up the sorting unintentionally)
             dvTest.Sort = "no asc";
 
-            int c = 1;
+            int stepNo = 1;
             foreach (DataRowView row in dvTest)
             {
-                row.Row[0] = c++;
+                row.Row[0] = stepNo++;
             }
         }
 

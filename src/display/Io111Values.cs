@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Drawing;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
@@ -474,21 +473,21 @@ namespace display_viewer.display
 
                 // Commas become dots so "12,5" parses as 12.5 under the invariant culture. An
                 // empty or non-numeric box throws, and nothing is sent for any field.
-                float tmpF = float.Parse(this.tbIo111T.Text.Replace(",", "."), System.Globalization.NumberFormatInfo.InvariantInfo);
-                float tmpF2 = float.Parse(this.tbIo111Pt100.Text.Replace(",", "."), System.Globalization.NumberFormatInfo.InvariantInfo);
-                float tmpF3 = float.Parse(this.tbIo111Pt1000.Text.Replace(",", "."), System.Globalization.NumberFormatInfo.InvariantInfo);
-                float tmpF4 = float.Parse(this.tbIo111Tmb.Text.Replace(",", "."), System.Globalization.NumberFormatInfo.InvariantInfo);
-                float tmpF5 = float.Parse(this.tbIo111Tsb.Text.Replace(",", "."), System.Globalization.NumberFormatInfo.InvariantInfo);
-                float tmpF6 = float.Parse(this.tbIo111Wio.Text.Replace(",", "."), System.Globalization.NumberFormatInfo.InvariantInfo);
-                float tmpF7 = float.Parse(this.tbIo111R.Text.Replace(",", "."), System.Globalization.NumberFormatInfo.InvariantInfo);
-                float tmpF8 = float.Parse(this.tbIo111V.Text.Replace(",", "."), System.Globalization.NumberFormatInfo.InvariantInfo);
+                float temperature = float.Parse(this.tbIo111T.Text.Replace(",", "."), System.Globalization.NumberFormatInfo.InvariantInfo);
+                float temperaturePt100 = float.Parse(this.tbIo111Pt100.Text.Replace(",", "."), System.Globalization.NumberFormatInfo.InvariantInfo);
+                float temperaturePt1000 = float.Parse(this.tbIo111Pt1000.Text.Replace(",", "."), System.Globalization.NumberFormatInfo.InvariantInfo);
+                float mainBearings = float.Parse(this.tbIo111Tmb.Text.Replace(",", "."), System.Globalization.NumberFormatInfo.InvariantInfo);
+                float supportBearings = float.Parse(this.tbIo111Tsb.Text.Replace(",", "."), System.Globalization.NumberFormatInfo.InvariantInfo);
+                float waterInOil = float.Parse(this.tbIo111Wio.Text.Replace(",", "."), System.Globalization.NumberFormatInfo.InvariantInfo);
+                float resistance = float.Parse(this.tbIo111R.Text.Replace(",", "."), System.Globalization.NumberFormatInfo.InvariantInfo);
+                float vibration = float.Parse(this.tbIo111V.Text.Replace(",", "."), System.Globalization.NumberFormatInfo.InvariantInfo);
 
                 // The switches go out as 1 for checked and 0 for unchecked. The single-field
                 // handlers use -1 for these arguments.
                 int moisture = this.cbIo111Moisture.Checked ? 1 : 0;
                 int thermalSwitch = this.cbIo111ThermalSwitch.Checked ? 1 : 0;
 
-                PCMRDLL.SetIO111Values(ioModule, tmpF, tmpF2, tmpF3, tmpF4, tmpF5, tmpF6, tmpF7, tmpF8, moisture, thermalSwitch);
+                PCMRDLL.SetIO111Values(ioModule, temperature, temperaturePt100, temperaturePt1000, mainBearings, supportBearings, waterInOil, resistance, vibration, moisture, thermalSwitch);
 
                 // Every box was sent, so each one's Tag is its text and it shows regular again.
                 foreach (TextBox tb in new TextBox[] { tbIo111T, tbIo111Pt100, tbIo111Pt1000, tbIo111Tmb, tbIo111Tsb, tbIo111Wio, tbIo111R, tbIo111V })
@@ -566,42 +565,38 @@ namespace display_viewer.display
                     // parsed value. The two switch arguments are also -1, so this call carries a
                     // single reading.
                     float[] vals = { -1f, -1f, -1f, -1f, -1f, -1f, -1f, -1f };
-                    for (int i = 0; i < vals.Length; i++)
-                    {
-                        vals[i] = -1f;
-                    }
-                    float tmpF = float.Parse(tb.Text.Replace(",", "."), System.Globalization.NumberFormatInfo.InvariantInfo);
+                    float value = float.Parse(tb.Text.Replace(",", "."), System.Globalization.NumberFormatInfo.InvariantInfo);
                     if (tb == this.tbIo111T)
                     {
-                        vals[0] = tmpF;
+                        vals[0] = value;
                     }
                     else if (tb == this.tbIo111Pt100)
                     {
-                        vals[1] = tmpF;
+                        vals[1] = value;
                     }
                     else if (tb == this.tbIo111Pt1000)
                     {
-                        vals[2] = tmpF;
+                        vals[2] = value;
                     }
                     else if (tb == this.tbIo111Tmb)
                     {
-                        vals[3] = tmpF;
+                        vals[3] = value;
                     }
                     else if (tb == this.tbIo111Tsb)
                     {
-                        vals[4] = tmpF;
+                        vals[4] = value;
                     }
                     else if (tb == this.tbIo111Wio)
                     {
-                        vals[5] = tmpF;
+                        vals[5] = value;
                     }
                     else if (tb == this.tbIo111R)
                     {
-                        vals[6] = tmpF;
+                        vals[6] = value;
                     }
                     else if (tb == this.tbIo111V)
                     {
-                        vals[7] = tmpF;
+                        vals[7] = value;
                     }
                     PCMRDLL.SetIO111Values(ioModule, vals[0], vals[1], vals[2], vals[3], vals[4], vals[5], vals[6], vals[7], -1, -1);
 

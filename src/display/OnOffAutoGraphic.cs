@@ -15,8 +15,8 @@ namespace display_viewer.display
         private Label labelOff;
         private Label labelAuto;
 
-        private display_viewer.control.PumpOperationMode mPumpOperationMode;
-        public delegate void OperationModeChanged(control.PumpOperationMode mode);
+        private PumpOperationMode mPumpOperationMode;
+        public delegate void OperationModeChanged(PumpOperationMode mode);
         /// <summary>
         /// Labels start at 7.25 pt, and after a hover they stay at 8 pt regular.
         /// </summary>
@@ -31,7 +31,7 @@ namespace display_viewer.display
             // Set through the field, so construction raises no OperationModeChangedEvent.
             mPumpOperationMode = PumpOperationMode.Auto;
             // Index 2 must be the Auto image, matching the cast used by OperationMode.
-            pbSwitch.Image = imageListSwitchPositions.Images[2];
+            pbSwitch.Image = imageListSwitchPositions.Images[(int)PumpOperationMode.Auto];
         }
 
         /// <summary>
@@ -54,7 +54,7 @@ namespace display_viewer.display
 
         public event OperationModeChanged OperationModeChangedEvent;
 
-        public control.PumpOperationMode OperationMode
+        public PumpOperationMode OperationMode
         {
             get { return mPumpOperationMode; }
             set {

@@ -1,7 +1,3 @@
-using System.Drawing;
-using System.ComponentModel;
-using System.Windows.Forms;
-
 namespace display_viewer.display
 {
 	public class OnOffBulb : System.Windows.Forms.UserControl

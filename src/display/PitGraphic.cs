@@ -3,9 +3,7 @@ namespace display_viewer.display
 {
 	using System.Drawing;
 	using System.Drawing.Drawing2D;
-	using System.Resources;
 	using System.ComponentModel;
-	using System.Windows.Forms;
 
 	using display_viewer.control;
 
@@ -128,16 +126,16 @@ namespace display_viewer.display
 				InitializeComponent();
 				mUseSiUnits = true;
 				// Add any constructor code after InitializeComponent call
-				mMixer = mixerIcons.Images[2];
+				mMixer = mixerIcons.Images[(int)MixerState.NotPresent];
 				((Bitmap)mMixer).MakeTransparent(mixerIcons.TransparentColor);
 				for(int i=0; i<MAX_NO_OF_FSW; i++) {
 					mFswState[i] = FswState.NotPresent;
-					mFsw[i] = fswIcons.Images[2];
+					mFsw[i] = fswIcons.Images[(int)FswState.NotPresent];
 					((Bitmap)mFsw[i]).MakeTransparent(fswIcons.TransparentColor);
 				}
 				for(int i=0; i<MAX_NO_OF_PUMPS; i++) {
 					mPumpStates[i] = PumpState.NotPresent;
-					mPumps[i] = pumpIcons.Images[3];
+					mPumps[i] = pumpIcons.Images[(int)PumpState.NotPresent];
 					((Bitmap)mPumps[i]).MakeTransparent(pumpIcons.TransparentColor);
 				}
 				InvalidatePit();
@@ -218,7 +216,7 @@ namespace display_viewer.display
 		/// </value>
 		public float SurfaceLevel {
 			set {
-				SetLevel(0, value);
+				SetLevel((int)Level.Surface, value);
 			}
 		}
 
@@ -230,7 +228,7 @@ namespace display_viewer.display
 		/// </value>
 		public float HighLevel {
 			set {
-				SetLevel(1, value);
+				SetLevel((int)Level.High, value);
 			}
 		}
 
@@ -242,7 +240,7 @@ namespace display_viewer.display
 		/// </value>
 		public float AlarmLevel {
 			set {
-				SetLevel(2, value);
+				SetLevel((int)Level.Alarm, value);
 			}
 		}
 
@@ -254,7 +252,7 @@ namespace display_viewer.display
 		/// </value>
 		public float DryRunningLevel {
 			set {
-				SetLevel(3, value);
+				SetLevel((int)Level.DryRun, value);
 			}
 		}
 		/// <summary>

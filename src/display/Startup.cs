@@ -1,8 +1,6 @@
 using System;
-using System.Collections.Generic;
 using System.Windows.Forms;
 using display_viewer.com;
-using System.Net.Sockets;
 
 namespace display_viewer.display
 {

@@ -1,6 +1,4 @@
 using System;
-using System.Text;
-using System.Drawing;
 using System.Windows.Forms;
 using System.Threading;
 using System.Runtime.InteropServices;
@@ -112,8 +110,8 @@ namespace display_viewer.display
             // Required for Windows Form Designer support
             //
             InitializeComponent();
-            mTimerGet = new System.Threading.Timer(new TimerCallback(PollSubjects), null, -1, -1);
-            mTimerInc = new System.Threading.Timer(new TimerCallback(IncSubjects), null, -1, -1);
+            mTimerGet = new System.Threading.Timer(new TimerCallback(PollSubjects), null, Timeout.Infinite, Timeout.Infinite);
+            mTimerInc = new System.Threading.Timer(new TimerCallback(IncSubjects), null, Timeout.Infinite, Timeout.Infinite);
         }
 
         /// <summary>
@@ -638,7 +636,7 @@ namespace display_viewer.display
             this.nudPollInterval.Name = "nudPollInterval";
             this.nudPollInterval.Size = new System.Drawing.Size(56, 20);
             this.nudPollInterval.TabIndex = 27;
-            this.nudPollInterval.ValueChanged += new System.EventHandler(this.nudPoll1_ValueChanged);
+            this.nudPollInterval.ValueChanged += new System.EventHandler(this.nudPollInterval_ValueChanged);
             this.nudPollInterval.Leave += new System.EventHandler(this.nudPollInterval_Leave);
             // 
             // label1
@@ -1432,7 +1430,7 @@ namespace display_viewer.display
 
             // This applies the restored poll interval to the timer. The timer is created disabled
             // in the constructor, and LoadControls may have changed the NumericUpDown value.
-            nudPoll1_ValueChanged(null, null);
+            nudPollInterval_ValueChanged(null, null);
 
             try
             {
@@ -1761,7 +1759,7 @@ namespace display_viewer.display
                 {
                     // A non-zero return from the conversion test counts as success. A missing
                     // input file is reported as failure without calling it.
-                    created = !(display_viewer.com.PCMRDLL.TestGSM388Conversion(inputfile) == 0);
+                    created = PCMRDLL.TestGSM388Conversion(inputfile) != 0;
                 }
 
                 if (created)
@@ -1904,7 +1902,7 @@ namespace display_viewer.display
             KeyPressed(textBox_load_display, button_load_display, e);
         }
 
-        private void nudPoll1_ValueChanged(object sender, System.EventArgs e)
+        private void nudPollInterval_ValueChanged(object sender, System.EventArgs e)
         {
             // For example, 0 s stops the timer, while 1 to 10 s repeats at that period. The
             // NumericUpDown has no decimal places, so the under-1 s clamp only applies if Value
@@ -1918,7 +1916,7 @@ namespace display_viewer.display
 
             if (ms == 0)
             {
-                mTimerGet.Change(-1, -1);
+                mTimerGet.Change(Timeout.Infinite, Timeout.Infinite);
             }
             else
             {
@@ -1932,7 +1930,7 @@ namespace display_viewer.display
         /// </summary>
         private void nudPollInterval_Leave(object sender, System.EventArgs e)
         {
-            nudPoll1_ValueChanged(sender, e);
+            nudPollInterval_ValueChanged(sender, e);
         }
 
         private void nudIncInterval_ValueChanged(object sender, System.EventArgs e)
@@ -1946,7 +1944,7 @@ namespace display_viewer.display
 
             if (ms == 0)
             {
-                mTimerInc.Change(-1, -1);
+                mTimerInc.Change(Timeout.Infinite, Timeout.Infinite);
             }
             else
             {

@@ -1,12 +1,8 @@
 using System;
-using System.ComponentModel;
 using System.Drawing;
-using System.Data;
-using System.Globalization;
 using System.IO;
 using System.Threading;
 using System.Windows.Forms;
-using System.Diagnostics;
 
 using display_viewer.control;
 using display_viewer.com;
@@ -101,7 +97,7 @@ namespace display_viewer.display
         private System.Windows.Forms.Label label18;
         private System.Windows.Forms.GroupBox groupBox1;
         private System.Windows.Forms.Button btnSendSms;
-        private PitGraphic mPitGrapic;
+        private PitGraphic mPitGraphic;
         private OnOffAutoGraphic onOffAutoGraphicPump1;
         private OnOffAutoGraphic onOffAutoGraphicPump2;
         private System.Windows.Forms.CheckedListBox cblistPump2Alarms;
@@ -270,13 +266,11 @@ namespace display_viewer.display
         #region Public Properties
         public float PitDepth
         {
-            get { return mPitGrapic.PitDepth; }
+            get { return mPitGraphic.PitDepth; }
             set 
             {
-#pragma warning disable 1587
-                /// Update CU361's picture level
-#pragma warning restore 1587
-                mPitGrapic.PitDepth = value;                
+                // Update CU361's picture level
+                mPitGraphic.PitDepth = value;                
                 // The graphic keeps the internal unit; only the text box shows the value converted
                 // to the selected unit, with two decimals.
                 tbPitDepth.Text = String.Format( "{0:0.00}", UnitConverter.GetLength( value ) );
@@ -285,13 +279,11 @@ namespace display_viewer.display
 
         public float PitVolume
         {
-            get { return mPitGrapic.PitVolume; }
+            get { return mPitGraphic.PitVolume; }
             set 
             {
-#pragma warning disable 1587
-                /// Update CU361's picture level
-#pragma warning restore 1587
-                mPitGrapic.PitVolume = value;
+                // Update CU361's picture level
+                mPitGraphic.PitVolume = value;
                 // Same split as PitDepth: internal value to the graphic, converted value to the
                 // text.
                 tbVolume.Text = String.Format( "{0:0.00}", UnitConverter.GetVolume( value ) );
@@ -300,8 +292,8 @@ namespace display_viewer.display
 
         public int NoOfPumps
         {
-            get { return mPitGrapic.NoOfPumps; }
-            set { mPitGrapic.NoOfPumps = value; }
+            get { return mPitGraphic.NoOfPumps; }
+            set { mPitGraphic.NoOfPumps = value; }
         }
 
         public float SurfaceLevel
@@ -312,8 +304,8 @@ namespace display_viewer.display
 
         public PitLevelControlType PitLevelControl
         {
-            get { return mPitGrapic.PitLevelControl; }
-            set { mPitGrapic.PitLevelControl = value; }
+            get { return mPitGraphic.PitLevelControl; }
+            set { mPitGraphic.PitLevelControl = value; }
         }
 
         private decimal mInletFlowInInternalUnit;
@@ -385,7 +377,7 @@ namespace display_viewer.display
 
         public PitGraphic Pit
         {
-            get { return mPitGrapic; }
+            get { return mPitGraphic; }
         }
 
         public System.Data.DataTable AnalogInputs
@@ -808,7 +800,7 @@ namespace display_viewer.display
         /// </summary>
         private void btnLoad_Click(object sender, System.EventArgs e)
         {
-            /// Use folder browser otherwise the registry will grow to huge size            
+            // Use folder browser otherwise the registry will grow to huge size            
             mDlgBrowseFolder.Description = "Select the folder where the configuration files (flash_block_*.bin) to be loaded are located.";
             mDlgBrowseFolder.ShowNewFolderButton = false;
             DialogResult result = mDlgBrowseFolder.ShowDialog( this );
@@ -852,7 +844,7 @@ namespace display_viewer.display
 
         private void btnSave_Click(object sender, System.EventArgs e)
         {
-            /// Use folder browser otherwise the registry will grow to huge size
+            // Use folder browser otherwise the registry will grow to huge size
             mDlgBrowseFolder.Description = "Select a folder to store a copy of the current configuration files. ";
             mDlgBrowseFolder.ShowNewFolderButton = true;
             DialogResult result = mDlgBrowseFolder.ShowDialog( this );
@@ -959,7 +951,7 @@ namespace display_viewer.display
             // before mPitCtrl has been set.
             if( mPitCtrl != null )
             {
-                mPitCtrl.UpdatePumpOperationMode( 0, mode );
+                mPitCtrl.UpdatePumpOperationMode( PitCtrl.PumpType.Pump1, mode );
             }
         }
 
@@ -967,7 +959,7 @@ namespace display_viewer.display
         {
             if( mPitCtrl != null )
             {
-                mPitCtrl.UpdatePumpOperationMode( 1, mode );
+                mPitCtrl.UpdatePumpOperationMode( PitCtrl.PumpType.Pump2, mode );
             }
         }
 
@@ -975,7 +967,7 @@ namespace display_viewer.display
         {
             if( mPitCtrl != null )
             {
-                mPitCtrl.UpdatePumpOperationMode( 2, mode );
+                mPitCtrl.UpdatePumpOperationMode( PitCtrl.PumpType.Pump3, mode );
             }
         }
 
@@ -983,7 +975,7 @@ namespace display_viewer.display
         {
             if( mPitCtrl != null )
             {
-                mPitCtrl.UpdatePumpOperationMode( 3, mode );
+                mPitCtrl.UpdatePumpOperationMode( PitCtrl.PumpType.Pump4, mode );
             }
         }
 
@@ -991,7 +983,7 @@ namespace display_viewer.display
         {
             if( mPitCtrl != null )
             {
-                mPitCtrl.UpdatePumpOperationMode( 4, mode );
+                mPitCtrl.UpdatePumpOperationMode( PitCtrl.PumpType.Pump5, mode );
             }
         }
 
@@ -999,7 +991,7 @@ namespace display_viewer.display
         {
             if( mPitCtrl != null )
             {
-                mPitCtrl.UpdatePumpOperationMode( 5, mode );
+                mPitCtrl.UpdatePumpOperationMode( PitCtrl.PumpType.Pump6, mode );
             }
         }
 
@@ -1224,7 +1216,7 @@ namespace display_viewer.display
                     // the new unit.
                     UnitConverter.UseSiUnits = useSiUnits;
                     ChangeUnitLabelsAndToolTips(useSiUnits);
-                    mPitGrapic.UseSiUnits = useSiUnits;
+                    mPitGraphic.UseSiUnits = useSiUnits;
 
                     // To display the current values in the new unit and
                     // to convert the equivalent values to the internal unit
@@ -1380,7 +1372,7 @@ namespace display_viewer.display
         {
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(frmPit));
-            this.mPitGrapic = new display_viewer.display.PitGraphic();
+            this.mPitGraphic = new display_viewer.display.PitGraphic();
             this.contextMenuPit = new System.Windows.Forms.ContextMenu();
             this.menuItemRestart = new System.Windows.Forms.MenuItem();
             this.menuItemPause = new System.Windows.Forms.MenuItem();
@@ -1588,21 +1580,21 @@ namespace display_viewer.display
             this.panelFill.SuspendLayout();
             this.SuspendLayout();
             // 
-            // mPitGrapic
+            // mPitGraphic
             // 
-            this.mPitGrapic.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
+            this.mPitGraphic.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
-            this.mPitGrapic.ContextMenu = this.contextMenuPit;
-            this.mPitGrapic.Font = new System.Drawing.Font("Microsoft Sans Serif", 7F);
-            this.mPitGrapic.Location = new System.Drawing.Point(6, 10);
-            this.mPitGrapic.Mixer = display_viewer.control.MixerState.NotPresent;
-            this.mPitGrapic.Name = "mPitGrapic";
-            this.mPitGrapic.NoOfPumps = 2;
-            this.mPitGrapic.PitDepth = 5F;
-            this.mPitGrapic.PitLevelControl = display_viewer.control.PitLevelControlType.PressureSensor;
-            this.mPitGrapic.PitVolume = 5F;
-            this.mPitGrapic.Size = new System.Drawing.Size(436, 356);
-            this.mPitGrapic.TabIndex = 0;
+            this.mPitGraphic.ContextMenu = this.contextMenuPit;
+            this.mPitGraphic.Font = new System.Drawing.Font("Microsoft Sans Serif", 7F);
+            this.mPitGraphic.Location = new System.Drawing.Point(6, 10);
+            this.mPitGraphic.Mixer = display_viewer.control.MixerState.NotPresent;
+            this.mPitGraphic.Name = "mPitGraphic";
+            this.mPitGraphic.NoOfPumps = 2;
+            this.mPitGraphic.PitDepth = 5F;
+            this.mPitGraphic.PitLevelControl = display_viewer.control.PitLevelControlType.PressureSensor;
+            this.mPitGraphic.PitVolume = 5F;
+            this.mPitGraphic.Size = new System.Drawing.Size(436, 356);
+            this.mPitGraphic.TabIndex = 0;
             // 
             // contextMenuPit
             // 
@@ -3469,7 +3461,7 @@ namespace display_viewer.display
             this.panelFill.Controls.Add(this.labelPump2);
             this.panelFill.Controls.Add(this.label3);
             this.panelFill.Controls.Add(this.label4);
-            this.panelFill.Controls.Add(this.mPitGrapic);
+            this.panelFill.Controls.Add(this.mPitGraphic);
             this.panelFill.Controls.Add(this.label5);
             this.panelFill.Controls.Add(this.labelPump5);
             this.panelFill.Dock = System.Windows.Forms.DockStyle.Fill;

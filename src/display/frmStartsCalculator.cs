@@ -64,7 +64,7 @@ namespace display_viewer.display
             mStartLevel = 1.5M;
             mStopLevel = 0.5M;
             mInletFlow = owner.InletFlow;
-            mPumpFlow = owner.GetFixedPumpFlow(0);
+            mPumpFlow = owner.GetFixedPumpFlow(PitCtrl.PumpType.Pump1);
             UpdateUnitLabels();
             ConvertValues();
             dgResult.DataSource = mResult;

@@ -1,6 +1,4 @@
 using System;
-using System.ComponentModel;
-using System.Drawing;
 using System.Windows.Forms;
 
 using display_viewer.com;
@@ -303,8 +301,8 @@ namespace display_viewer.display
 
         private void textBox_load_display_KeyPress(object sender, KeyPressEventArgs e)
         {
-            // Enter (13) loads the display, just as the button does.
-            if (e.KeyChar == (char)13)
+            // Enter loads the display, just as the button does.
+            if (e.KeyChar == '\r')
             {
                 button_load_display.PerformClick();
             }
